@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using VSLangProj;
+using EnvDTE;
+
+class ReferenceHelper
+{
+        List<string> refList;
+
+        private string getAssemblyPath(AssemblyName an){
+            string tmp;
+            try
+            {
+                Assembly assembly = Assembly.Load(an);
+                if (assembly != null){
+                    tmp = assembly.Location.Replace("file:///", "").Replace("/", @"\");
+                    return tmp;
+                }
+                return null;
+            }
+            catch (Exception) { } return null;
+        }
+
+        private string getAssemblyPath(Assembly assembly)
+        {
+            string tmp;
+            tmp = assembly.Location.Replace("file:///", "").Replace("/", @"\");
+            return tmp;
+        }
+
+        public ReferenceHelper()
+        {
+            refList = new List<String>();
+        }
+
+        //Get References from the VSProject
+        public List<string> getReferences(VSProject vsProject, bool recurse)
+        {
+            List<string> files = new List<string>();
+            References references = vsProject.References;
+            if (!recurse){
+                for(int i=1; i<=references.Count; i++){
+                    Reference reference = references.Item(i);
+                    files.Add(reference.Path);
+                }
+            } else {
+                Console.WriteLine("Getting recursive References");
+                for (int doops = 1; doops <= references.Count; doops++){
+                    Reference reference = references.Item(doops);
+                    try {   
+                        List<String> recReferences = getReferences(AssemblyName.GetAssemblyName(reference.Path));
+                        foreach (string file in recReferences){
+                            if (!files.Contains(file)){
+                                file.Trim();
+                                if (!file.Equals(""))
+                                {
+                                    files.Add(file);
+                                }
+                            }
+                        }
+                    } catch (Exception) { files.Add(reference.Path); }
+                }
+            }
+            return files;
+        }
+
+        public List<string> getReferences(AssemblyName reference)
+        {
+            try
+            {
+                Assembly assembly = Assembly.Load(reference);
+                string assemblyPath = getAssemblyPath(reference);
+                List<string> tmp = null;
+                if (!refList.Contains(assemblyPath))
+                    refList.Add(assemblyPath);
+                if (assembly != null)
+                {
+                    AssemblyName[] refAssembly = assembly.GetReferencedAssemblies();
+                    for (int i = 0; i < refAssembly.Length; i++)
+                    {
+                        AssemblyName tmpAssembly = refAssembly[i];
+                        assemblyPath = getAssemblyPath(tmpAssembly);
+                        if (!refList.Contains(assemblyPath))
+                        {
+                            refList.Add(assemblyPath);
+                            tmp = getReferences(tmpAssembly);
+                            foreach (string path in tmp)
+                            {
+                                if (!refList.Contains(path))
+                                {
+                                    refList.Add(path);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            return refList;
+        }
+    
+}

@@ -1,0 +1,4 @@
+abstract class AbstractClass {
+
+    public abstract event PublicDelegate1 absEvent1;
+}

@@ -1,0 +1,2 @@
+// class with no declared constructor
+class EmptyClass {}

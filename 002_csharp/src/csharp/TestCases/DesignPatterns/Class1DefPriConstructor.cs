@@ -1,0 +1,4 @@
+// Class with private constructor
+class Class1DefPriConstructor {
+    private Class1DefPriConstructor () { }
+}

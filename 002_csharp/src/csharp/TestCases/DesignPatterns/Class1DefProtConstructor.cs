@@ -1,0 +1,4 @@
+// Class with protected constructor
+class Class1DefProtConstructor {
+    protected Class1DefProtConstructor () { }
+}

@@ -1,0 +1,3 @@
+// Class with default public constructor
+class Class1DefPubConstructor {
+}

@@ -1,0 +1,7 @@
+public class Class1
+{
+    public event myDelegate event1 {
+        add {}
+        remove {}
+    }
+}

@@ -1,0 +1,3 @@
+// Internal sealed class for hide testing
+sealed class ImplicitInternalSealedClass {
+}

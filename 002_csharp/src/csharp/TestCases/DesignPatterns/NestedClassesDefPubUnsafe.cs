@@ -1,0 +1,6 @@
+namespace NS1 {
+
+    // Class with default public constructor
+    public class PubUnsafeCl {
+    }
+}

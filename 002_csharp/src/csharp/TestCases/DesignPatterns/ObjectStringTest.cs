@@ -1,0 +1,8 @@
+class ObjectStringTest {
+    // object type
+    private object objectField;
+
+    // string type 
+    private string stringField;
+
+}

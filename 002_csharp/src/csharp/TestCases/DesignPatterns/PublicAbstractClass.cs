@@ -1,0 +1,4 @@
+// Public abstract class for hide testing
+public abstract class PublicAbstractClass {
+    protected PublicAbstractClass () {}
+}

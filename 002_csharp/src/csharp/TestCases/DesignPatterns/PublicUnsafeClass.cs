@@ -1,0 +1,3 @@
+// no constructor here..
+public unsafe class PublicUnsafeClass {
+}

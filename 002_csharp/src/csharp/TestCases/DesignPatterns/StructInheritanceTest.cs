@@ -1,0 +1,7 @@
+namespace structinheritancetest {
+    class Class1 {
+    }
+
+    class SubClas1 : Class1 {
+    }
+}

@@ -1,0 +1,7 @@
+class UserDefinedClass
+{
+    private string name;
+
+    private int id;
+
+}

@@ -1,0 +1,5 @@
+class UserDefinedTypeReferencingClass {
+
+    // This field is to test out user defined type references.
+    private UserDefinedClass userDefinedTypeRef;
+}
