@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using EnvDTE;
 
-class ReferenceBundle {
+class NamespaceNode {
     private System.Collections.Hashtable first;
     private System.Collections.Generic.List<string> second;
-    public ReferenceBundle(System.Collections.Hashtable arg_first, System.Collections.Generic.List<string> arg_second) {
+    public NamespaceNode(System.Collections.Hashtable arg_first, System.Collections.Generic.List<string> arg_second) {
         first = arg_first;
         second = arg_second;
     }

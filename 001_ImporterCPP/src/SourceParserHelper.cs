@@ -44,6 +44,71 @@ partial class SourceParserHelper : MarshalByRefObject {
         return null;
     }
 
+    private CodeType findType(CodeElements codeElements, List<string> segmentNames, List<int> segmentParamCounts) {
+        return findType(codeElements, segmentNames, segmentParamCounts, 0);
+    }
+
+    /// <summary>
+    /// Finds the type named by the segments from the given index on among the given elements: a namespace takes as
+    /// many segments as its name has parts, a type takes one whose name and generic arity it has.
+    /// </summary>
+    private CodeType findType(CodeElements codeElements, List<string> segmentNames, List<int> segmentParamCounts, int index) {
+        CodeType ct;
+        if (codeElements == null || index >= segmentNames.Count) {
+            return null;
+        }
+        foreach (CodeElement codeElement in codeElements) {
+            vsCMElement kind = codeElement.Kind;
+            if (kind == vsCMElement.vsCMElementNamespace) {
+                string[] parts = codeElement.Name.Split('.');
+                int next = index;
+                while (next - index < parts.Length && next < segmentNames.Count
+                        && parts[next - index].Equals(segmentNames[next]) && segmentParamCounts[next] == 0) {
+                    next = next + 1;
+                }
+                if (next - index == parts.Length) {
+                    ct = findType(((CodeNamespace) codeElement).Members, segmentNames, segmentParamCounts, next);
+                    if (ct != null) return ct;
+                }
+            } else if (kind == vsCMElement.vsCMElementClass || kind == vsCMElement.vsCMElementStruct
+                    || kind == vsCMElement.vsCMElementInterface || kind == vsCMElement.vsCMElementEnum
+                    || kind == vsCMElement.vsCMElementDelegate) {
+                List<string> names = null;
+                List<string> typeArgs = null;
+                List<int> paramCounts = new List<int>();
+                CommonHelper.populateSegmentDetails(codeElement.FullName, ref names, ref typeArgs, ref paramCounts);
+                if (codeElement.Name.Equals(segmentNames[index]) && paramCounts[paramCounts.Count - 1] == segmentParamCounts[index]) {
+                    if (index == segmentNames.Count - 1) {
+                        return codeElement as CodeType;
+                    }
+                    CodeType outer = codeElement as CodeType;
+                    if (outer != null) {
+                        ct = findType(outer.Members, segmentNames, segmentParamCounts, index + 1);
+                        if (ct != null) return ct;
+                    }
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The dotted full name of the segments, each with its type arguments.
+    /// </summary>
+    private String resolveName(List<string> segmentNames, List<string> typeArgs) {
+        String fullName = "";
+        for (int i = 0; i < segmentNames.Count; i++) {
+            if (i > 0) {
+                fullName += ".";
+            }
+            fullName += segmentNames[i];
+            if (typeArgs != null && i < typeArgs.Count && typeArgs[i] != null) {
+                fullName += "<" + typeArgs[i] + ">";
+            }
+        }
+        return fullName;
+    }
+
     private String expandIfPrimitiveType(String typeName) {
         String ret;
         string s = typeName.Trim();

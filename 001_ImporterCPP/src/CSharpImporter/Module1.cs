@@ -24,6 +24,34 @@ internal partial class Module1
     [DllImport("Ole32.dll", EntryPoint = "CoRegisterMessageFilter")]
     public extern static int CoRegisterMessageFilter(IOleMessageFilter newFilter, ref IOleMessageFilter oldFilter);
 
+    // JNI function table entries (jni.h): NewString, GetStringChars, ReleaseStringChars
+    [UnmanagedFunctionPointer(CallingConvention.Winapi)]
+    internal unsafe delegate _jstring* NewString(JNIEnv_* env, ushort* unicodeChars, int len);
+
+    [UnmanagedFunctionPointer(CallingConvention.Winapi)]
+    internal unsafe delegate ushort* GetStringChars(JNIEnv_* env, _jstring* str, byte* isCopy);
+
+    [UnmanagedFunctionPointer(CallingConvention.Winapi)]
+    internal unsafe delegate void ReleaseStringChars(JNIEnv_* env, _jstring* str, ushort* chars);
+
+    internal static unsafe _jstring* jx(JNIEnv_* env, ushort* unicodeChars, int len)
+    {
+        NewString f = (NewString)Marshal.GetDelegateForFunctionPointer(env->functions[163], typeof(NewString));
+        return f(env, unicodeChars, len);
+    }
+
+    internal static unsafe ushort* jy(JNIEnv_* env, _jstring* str, int isCopy)
+    {
+        GetStringChars f = (GetStringChars)Marshal.GetDelegateForFunctionPointer(env->functions[165], typeof(GetStringChars));
+        return f(env, str, (byte*)isCopy);
+    }
+
+    internal static unsafe void jz(JNIEnv_* env, _jstring* str, ushort* chars)
+    {
+        ReleaseStringChars f = (ReleaseStringChars)Marshal.GetDelegateForFunctionPointer(env->functions[166], typeof(ReleaseStringChars));
+        f(env, str, chars);
+    }
+
     internal static FileCodeModel locateSourceFile(string projectName, string sourceFileName)
     {
         FileCodeModel f = null;
@@ -893,6 +921,23 @@ internal partial class Module1
         }
     }
 
+    internal static List<Project> getProjects(Solution solution)
+    {
+        List<Project> projects = new List<Project>();
+        foreach (Project p in solution.Projects)
+        {
+            if (p.Kind == SolutionFolderKind.SOLUTION_FOLDER_KIND)
+            {
+                getProjectsFromSolutionFolder(p, ref projects);
+            }
+            else if (p.Kind == PrjKind.prjKindCSharpProject)
+            {
+                projects.Add(p);
+            }
+        }
+        return projects;
+    }
+
     internal static Project getProject(string projectName)
     {
         try
@@ -1069,7 +1114,7 @@ internal partial class Module1
         {
             ushort* projName = jy(env, projectJ, 0x0);
             Project project = Module1.getProject(new string((char*)projName));
-            ReferenceHelper helper = null;
+            ImporterHelper.ReferenceHelper helper = null;
             
             if (project != null)
             {
@@ -1084,11 +1129,11 @@ internal partial class Module1
                     {
                         objs = new Object[1];
                         objs[0] = getVSProgID();
-                        helper = (ReferenceHelper)workerAppDomain.CreateInstanceAndUnwrap(cName, typeof(ReferenceHelper).FullName, false, BindingFlags.Default, null, objs, null, null, null);
+                        helper = (ImporterHelper.ReferenceHelper)workerAppDomain.CreateInstanceAndUnwrap(cName, typeof(ImporterHelper.ReferenceHelper).FullName, false, BindingFlags.Default, null, objs, null, null, null);
                     }
                     else
                     {
-                        helper = new ReferenceHelper();
+                        helper = new ImporterHelper.ReferenceHelper();
                     }
 
                     try
@@ -1340,6 +1385,18 @@ internal partial class Module1
         catch (COMException)
         {
 
+        }
+        catch (NotImplementedException)
+        {
+            try
+            {
+                dte = (DTE)Activator.GetObject(typeof(DTE), "ipc://" + GlobalObject.vsProgID + "/DTE");
+                string version = dte.Version;
+            }
+            catch (System.Runtime.Remoting.RemotingException)
+            {
+                dte = null;
+            }
         }
 
         return dte;

@@ -2,6 +2,7 @@ using EnvDTE;
 using EnvDTE80;
 using System;
 using System.Collections.Generic;
+using CSharpImporterCPP;
 
 
 class ModifiersPopulatorImpl : ModifiersPopulator
@@ -196,7 +197,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
     public override int getEventModifiers(CodeEvent codeEvent, bool interfaceMember)
     {
         int modifiers = 0;
-        CodeElement klass = codeEvent.Parent;
+        CodeElement klass = (CodeElement)codeEvent.Parent;
         
         if (!interfaceMember)
         {

@@ -326,6 +326,52 @@ internal partial class SourceFileTagger
 		return;
 	}
 
+	protected void tagCompositeTypeDeclaration(CodeElement codeElement, string tag, Hashtable fullNamesMap)
+	{
+		string fullName;
+		IEnumerator enumerator;
+		string comment;
+		IDisposable disposable;
+		string str;
+		CodeType codeType;
+		CodeElement member;
+		codeType = (CodeType) codeElement;
+		fullName = codeType.FullName;
+		if (fullNamesMap.ContainsKey(fullName))
+		{
+			comment = codeType.Comment;
+			if (comment == null)
+			{
+				codeType.Comment = tag;
+			}
+			else if (!comment.Contains(tag))
+			{
+				str = "\n";
+				codeType.Comment = comment + str + tag + str;
+			}
+		}
+
+		enumerator = codeType.Members.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				member = (CodeElement) enumerator.Current;
+				tagTypeMemberDeclaration(member, tag, fullNamesMap);
+			}
+		}
+		finally
+		{
+			disposable = (IDisposable) enumerator as IDisposable;
+			if (disposable != null)
+			{
+				disposable.Dispose();
+			}
+		}
+
+		return;
+	}
+
 	protected void tagTypeMemberDeclaration(CodeElement codeElement, string tag, Hashtable fullNamesMap)
 	{
 		switch (codeElement.Kind)

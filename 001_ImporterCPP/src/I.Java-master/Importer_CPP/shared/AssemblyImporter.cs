@@ -1,3 +1,5 @@
+using CSharpImporterCPP;
+
 namespace assemblyimporter
 {
     
@@ -105,9 +107,7 @@ namespace assemblyimporter
             }
             if ((assembly != null)) {
                 int nestingDepth = 0;
-                Module1.en = (Module1.en + 1);
-                string tag = ("X" 
-                            + Module1.en);
+                string tag = Module1.getNewTag();
                 System.Type[] assemblyTypes = null;
                 try {
                     assemblyTypes = assembly.GetExportedTypes();
@@ -577,9 +577,7 @@ namespace assemblyimporter
                 tag = ((string)(typeParametersMap[typeParameter]));
             }
             else {
-                Module1.en = (Module1.en + 1);
-                tag = ("X" 
-                            + Module1.en);
+                tag = Module1.getNewTag();
                 typeParametersMap.Add(typeParameter, tag);
             }
             bool hasDefaultConstructorConstraint = false;
@@ -1022,6 +1020,23 @@ namespace assemblyimporter
                     return simpleName.Remove(k);
             }
             return simpleName;
+        }
+        
+        protected System.Collections.Generic.List<string> serializeNamespaces(System.Collections.Hashtable namespaces, string referenceName, int level, string parentFullName)
+        {
+            System.Collections.Generic.List<string> namespacesSF = new System.Collections.Generic.List<string>();
+            foreach (System.Collections.DictionaryEntry entry in namespaces) {
+                string name = ((string)(entry.Key));
+                NamespaceNode node = ((NamespaceNode)(entry.Value));
+                string fullName = name;
+                if ((parentFullName != null)) {
+                    fullName = (parentFullName + "." + name);
+                }
+                System.Collections.Generic.List<string> members = new System.Collections.Generic.List<string>(node.getSecond());
+                members.AddRange(this.serializeNamespaces(node.getFirst(), "namespaceMembers", (level + 1), fullName));
+                namespacesSF.Add(this.serializer.serializeNamespaceDeclaration(referenceName, level, Module1.getNewTag(), false, false, -1, -1, -1, -1, null, null, name, null, fullName, null, members));
+            }
+            return namespacesSF;
         }
         
         protected System.Collections.Generic.List<string> getTypeList(string fullName, ref int nestingDepth)
