@@ -7,6 +7,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Runtime.InteropServices;
 using EnvDTE;
 using VSLangProj;
@@ -15,18 +16,7 @@ namespace JavaHost
 {
     public static unsafe class Program
     {
-        [UnmanagedFunctionPointer(CallingConvention.Winapi)]
-        private delegate IntPtr NewString(IntPtr env, char* unicodeChars, int len);
-
-        [UnmanagedFunctionPointer(CallingConvention.Winapi)]
-        private delegate IntPtr GetStringChars(IntPtr env, IntPtr str, byte* isCopy);
-
-        [UnmanagedFunctionPointer(CallingConvention.Winapi)]
-        private delegate void ReleaseStringChars(IntPtr env, IntPtr str, IntPtr chars);
-
-        private static readonly NewString newString = NewStringImpl;
-        private static readonly GetStringChars getStringChars = GetStringCharsImpl;
-        private static readonly ReleaseStringChars releaseStringChars = ReleaseStringCharsImpl;
+        private static readonly List<Delegate> bridges = new List<Delegate>();
         private static IntPtr env = IntPtr.Zero;
 
         private static readonly Assembly library = typeof(assemblyimporter.AssemblyImporter).Assembly;
@@ -169,13 +159,38 @@ namespace JavaHost
                 {
                     table[i] = IntPtr.Zero;
                 }
-                table[163] = Marshal.GetFunctionPointerForDelegate(newString);
-                table[165] = Marshal.GetFunctionPointerForDelegate(getStringChars);
-                table[166] = Marshal.GetFunctionPointerForDelegate(releaseStringChars);
+                table[163] = Marshal.GetFunctionPointerForDelegate(Bridge("NewString", "NewStringImpl"));
+                table[165] = Marshal.GetFunctionPointerForDelegate(Bridge("GetStringChars", "GetStringCharsImpl"));
+                table[166] = Marshal.GetFunctionPointerForDelegate(Bridge("ReleaseStringChars", "ReleaseStringCharsImpl"));
                 env = Marshal.AllocHGlobal(IntPtr.Size);
                 *(IntPtr**)env = table;
             }
             return env;
+        }
+
+        // A table entry as a delegate of the library's own type for that entry, calling the implementation here
+        // (Mono hands a delegate that it made a function pointer of back as it was, of its own type).
+        private static Delegate Bridge(string entry, string implementation)
+        {
+            Type delegateType = module1.GetNestedType(entry, BindingFlags.NonPublic | BindingFlags.Public);
+            MethodInfo invoke = delegateType.GetMethod("Invoke");
+            ParameterInfo[] parameters = invoke.GetParameters();
+            Type[] types = new Type[parameters.Length];
+            for (int i = 0; i < types.Length; i++)
+            {
+                types[i] = parameters[i].ParameterType;
+            }
+            DynamicMethod method = new DynamicMethod(entry, invoke.ReturnType, types, typeof(Program).Module, true);
+            ILGenerator il = method.GetILGenerator();
+            for (int i = 0; i < types.Length; i++)
+            {
+                il.Emit(OpCodes.Ldarg, (short)i);
+            }
+            il.Emit(OpCodes.Call, typeof(Program).GetMethod(implementation, BindingFlags.NonPublic | BindingFlags.Static));
+            il.Emit(OpCodes.Ret);
+            Delegate bridge = method.CreateDelegate(delegateType);
+            bridges.Add(bridge);
+            return bridge;
         }
 
         private static IntPtr NewStringImpl(IntPtr env, char* unicodeChars, int len)

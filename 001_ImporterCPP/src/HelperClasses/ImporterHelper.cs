@@ -208,7 +208,7 @@ public class ReferenceHelper : MarshalByRefObject
         {
             projectsNames.Add(seedProjectName);
         }
-        int i = 0, length = 1;
+        int i = 0, length = projectsNames.Count;
         while (i < length)
         {
 

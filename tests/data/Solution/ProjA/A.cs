@@ -1,0 +1,6 @@
+namespace ProjA
+{
+    public class A
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ProjA.Sub
+{
+    public class B
+    {
+    }
+}

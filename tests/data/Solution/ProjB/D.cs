@@ -1,0 +1,6 @@
+namespace ProjB
+{
+    public class D : ProjA.A
+    {
+    }
+}
