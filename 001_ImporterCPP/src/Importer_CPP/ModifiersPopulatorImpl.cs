@@ -30,6 +30,32 @@ class ModifiersPopulatorImpl : ModifiersPopulator
     private string paramsKeyword;
     private string thisKeyword;
 
+    public ModifiersPopulatorImpl()
+    {
+        openBrace = new char[] { '{' };
+        openParentheses = new char[] { '(' };
+        spaces = new char[] { ' ', '\t', '\r', '\n' };
+        publicKeyword = "public";
+        protectedKeyword = "protected";
+        privateKeyword = "private";
+        internalKeyword = "internal";
+        newKeyword = "new";
+        virtualKeyword = "virtual";
+        sealedKeyword = "sealed";
+        overrideKeyword = "override";
+        externKeyword = "extern";
+        unsafeKeyword = "unsafe";
+        readonlyKeyword = "readonly";
+        volatileKeyword = "volatile";
+        staticKeyword = "static";
+        abstractKeyword = "abstract";
+        constantKeyword = "const";
+        outKeyword = "out";
+        refKeyword = "ref";
+        paramsKeyword = "params";
+        thisKeyword = "this";
+    }
+
     public override int getModifiers(CodeElement codeElement, bool interfaceMember)
     {
         switch (codeElement.Kind)
