@@ -15,7 +15,7 @@ public class SourceImportTests
     private static XDocument Import(TestIde ide, string file, string flags, out string answer)
     {
         string output = ide.Path(Guid.NewGuid().ToString("N") + ".xmi");
-        answer = Call("importSourceFile", "ProjA", ide.Path(file), output, flags.Substring(0, 1), flags.Substring(1, 1), flags.Substring(2, 1));
+        answer = Call("importSourceFile", "ProjA", ide.VsPath(file), output, flags.Substring(0, 1), flags.Substring(1, 1), flags.Substring(2, 1));
         return File.Exists(output) ? XDocument.Load(output) : null;
     }
 
@@ -39,6 +39,7 @@ public class SourceImportTests
             Assert.Equal("1", answer);
             XElement unit = doc.Root;
             Assert.Equal("Shapes.cs", Of(unit, "name"));
+            Assert.Equal(new DateTimeOffset(File.GetLastWriteTimeUtc(ide.Path("ProjA/Import/Shapes.cs"))).ToUnixTimeMilliseconds().ToString(), Of(unit, "lastTimestamp"));
             Assert.Equal("Coll", Of(unit.Elements("usingDirectives").Last(), "alias"));
             Assert.Contains("[assembly: CLSCompliant(true)]", unit.Element("globalAttributeSections").Value);
             XElement ns = unit.Element("compilationUnitMembers");

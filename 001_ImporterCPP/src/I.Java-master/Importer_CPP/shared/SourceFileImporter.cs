@@ -85,7 +85,7 @@ public partial class SourceFileImporter : MarshalByRefObject
                 }
             }
             string name = System.Security.SecurityElement.Escape(Module1.getFileNameFromFullPath(sourceFileName));
-            System.DateTime lastWrite = File.GetLastWriteTimeUtc(sourceFileName);
+            System.DateTime lastWrite = File.GetLastWriteTimeUtc(sourceFileName.Replace('\\', Path.DirectorySeparatorChar));
             System.TimeSpan difference = lastWrite.Subtract(this.jan_1_1970_00_00);
             long milliSeconds = Module1.getMilliSeconds(difference);
             string lastModified = milliSeconds.ToString();
