@@ -4,7 +4,7 @@ using Xunit;
 using static JavaHost.Program;
 
 // The jobs that run through the IDE (without the code model), against the stand-in serving data/Solution:
-// ProjA (A.cs, Sub\B.cs, Sub\C.cs) and, in the solution folder Libs, ProjB (references System, System.Xml,
+// ProjA (A.cs, Sub\B.cs, Sub\C.cs, and the files of the tagging and import tests) and, in the solution folder Libs, ProjB (references System, System.Xml,
 // an unresolved HintPath and the project ProjA).
 public class IdeJobsTests
 {
