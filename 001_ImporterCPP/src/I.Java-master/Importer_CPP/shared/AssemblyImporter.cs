@@ -824,7 +824,7 @@ namespace assemblyimporter
             return this.serializer.serializeParameter(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, name, null, 0, pType, parameterKind);
         }
         
-        protected string importPrimitiveTypeFromName(string fullName, string referenceName, int level)
+        internal string importPrimitiveTypeFromName(string fullName, string referenceName, int level)
         {
             if ((fullName == null)) {
                 return null;

@@ -31,6 +31,16 @@ public partial class SourceFileImporter : MarshalByRefObject
 
     private SourceParserHelper sourceParserHelper;
 
+    // maps the System types of the primitive kinds, as an assembly names them
+    private assemblyimporter.AssemblyImporter assemblyImporter;
+
+    // the C# keywords of the primitive types, by their System type
+    private static readonly Dictionary<string, string> primitiveKeywords = new Dictionary<string, string> {
+        { "bool", "System.Boolean" }, { "byte", "System.Byte" }, { "sbyte", "System.SByte" }, { "char", "System.Char" },
+        { "short", "System.Int16" }, { "ushort", "System.UInt16" }, { "int", "System.Int32" }, { "uint", "System.UInt32" },
+        { "long", "System.Int64" }, { "ulong", "System.UInt64" }, { "decimal", "System.Decimal" },
+        { "float", "System.Single" }, { "double", "System.Double" }, { "void", "System.Void" } };
+
     public SourceFileImporter(string vsProgId)
     {
         GlobalObject.vsProgID = vsProgId;
@@ -39,6 +49,7 @@ public partial class SourceFileImporter : MarshalByRefObject
         this.serializer = new Serializer();
         this.modifiersPopulator = new ModifiersPopulatorImpl();
         this.sourceParserHelper = new SourceParserHelper();
+        this.assemblyImporter = new assemblyimporter.AssemblyImporter();
     }
 
     /// <summary>
@@ -636,7 +647,8 @@ public partial class SourceFileImporter : MarshalByRefObject
         {
             name = "System.Nullable<" + name.Substring(0, (name.Length - 1)) + ">";
         }
-        string primitiveType = this.importPrimitiveTypeFromName(name, referenceName, level);
+        string systemName;
+        string primitiveType = this.assemblyImporter.importPrimitiveTypeFromName(primitiveKeywords.TryGetValue(name, out systemName) ? systemName : name, referenceName, level);
         if (primitiveType != null)
         {
             return primitiveType;
@@ -718,75 +730,6 @@ public partial class SourceFileImporter : MarshalByRefObject
         }
         string typeNameSF = this.serializer.serializeNamespaceOrTypeName("name", (level + 1), null, false, false, -1, -1, -1, -1, null, null, namespacesSF, segmentsSF);
         return this.serializer.serializeUserDefinedType(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, segmentKinds[(segmentKinds.Count - 1)], filePath, haveTypeArgs, (codeType == null), typeNameSF);
-    }
-
-    protected string importPrimitiveTypeFromName(string typeName, string referenceName, int level)
-    {
-        string primitiveKind = null;
-        switch (typeName)
-        {
-            case "bool":
-            case "System.Boolean":
-                primitiveKind = "BOOL";
-                break;
-            case "byte":
-            case "System.Byte":
-                primitiveKind = "BYTE";
-                break;
-            case "sbyte":
-            case "System.SByte":
-                primitiveKind = "SBYTE";
-                break;
-            case "char":
-            case "System.Char":
-                primitiveKind = "CHAR";
-                break;
-            case "short":
-            case "System.Int16":
-                primitiveKind = "SHORT";
-                break;
-            case "ushort":
-            case "System.UInt16":
-                primitiveKind = "USHORT";
-                break;
-            case "int":
-            case "System.Int32":
-                primitiveKind = "INT";
-                break;
-            case "uint":
-            case "System.UInt32":
-                primitiveKind = "UINT";
-                break;
-            case "long":
-            case "System.Int64":
-                primitiveKind = "LONG";
-                break;
-            case "ulong":
-            case "System.UInt64":
-                primitiveKind = "ULONG";
-                break;
-            case "decimal":
-            case "System.Decimal":
-                primitiveKind = "DECIMAL";
-                break;
-            case "float":
-            case "System.Single":
-                primitiveKind = "FLOAT";
-                break;
-            case "double":
-            case "System.Double":
-                primitiveKind = "DOUBLE";
-                break;
-            case "void":
-            case "System.Void":
-                primitiveKind = "VOID";
-                break;
-        }
-        if (primitiveKind == null)
-        {
-            return null;
-        }
-        return this.serializer.serializePrimitiveType(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, primitiveKind);
     }
 
     protected string importAttributeSections(CodeElements attributes)
