@@ -28,6 +28,8 @@ partial class SourceParserHelper : MarshalByRefObject {
                 ct = findType(fcm.CodeElements, typeSegNameList, typeSegParamCountList);
                 if (ct != null) return ct;
             }
+            ct = findTypeInItems(projectItem.ProjectItems, typeSegNameList, typeSegParamCountList);
+            if (ct != null) return ct;
         }
         foreach (Reference reference in ((VSProject) mProject.Object).References) {
             Project project = Module1.getProject(reference.Name);
@@ -38,7 +40,28 @@ partial class SourceParserHelper : MarshalByRefObject {
                         ct = findType(fcm.CodeElements, typeSegNameList, typeSegParamCountList);
                         if (ct != null) return ct;
                     }
+                    ct = findTypeInItems(projectItem.ProjectItems, typeSegNameList, typeSegParamCountList);
+                    if (ct != null) return ct;
                 }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Finds the type in the files among the given items, and in those of the folders among them.
+    /// </summary>
+    private CodeType findTypeInItems(ProjectItems projectItems, List<string> typeSegNameList, List<int> typeSegParamCountList) {
+        CodeType ct;
+        if (projectItems != null) {
+            foreach (ProjectItem projectItem in projectItems) {
+                FileCodeModel fcm = projectItem.FileCodeModel;
+                if (fcm != null) {
+                    ct = findType(fcm.CodeElements, typeSegNameList, typeSegParamCountList);
+                    if (ct != null) return ct;
+                }
+                ct = findTypeInItems(projectItem.ProjectItems, typeSegNameList, typeSegParamCountList);
+                if (ct != null) return ct;
             }
         }
         return null;

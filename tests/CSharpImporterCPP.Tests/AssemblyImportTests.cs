@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
 using Xunit;
 
 public class AssemblyImportTests
@@ -48,6 +50,37 @@ public class AssemblyImportTests
         foreach (XmlAttribute id in doc.SelectNodes("//@*[local-name()='id']"))
         {
             Assert.True(tags.Add(id.Value), "tag twice: " + id.Value);
+        }
+    }
+
+    // an assembly compiled here, into a folder whose name holds '&', imported twice by one importer: to a file, then
+    // as a string
+    [Fact]
+    public void OneImporterImportsTwiceAndWritesAPathWithAnAmpersandAndTheArgumentsOfEachNestingType()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "R&D" + Guid.NewGuid().ToString("N"));
+        string dll = Path.Combine(dir, "Nested.dll");
+        Directory.CreateDirectory(dir);
+        try
+        {
+            string source = "public class Global { } namespace N { public class Outer<T> { public class Inner<U> { } } public class User { public Outer<int>.Inner<string> Field; } }";
+            Assert.True(CSharpCompilation.Create("Nested", new[] { CSharpSyntaxTree.ParseText(source) }, new[] { MetadataReference.CreateFromFile(typeof(object).Assembly.Location) },
+                new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary)).Emit(dll).Success);
+            assemblyimporter.AssemblyImporter importer = new assemblyimporter.AssemblyImporter();
+            importer.importAssembly(dll, Path.Combine(dir, "Nested.xmi"), true);
+            foreach (XmlDocument doc in new[] { Load(File.ReadAllText(Path.Combine(dir, "Nested.xmi"))), Load(importer.importAssembly(dll, true)) })
+            {
+                Assert.Equal(dll, doc.DocumentElement.GetAttribute("filePath"));
+                Assert.Equal(1, doc.SelectNodes("//*[@fullyQualifiedName='Global']").Count);
+                Assert.Equal(1, doc.SelectNodes("//*[@fullyQualifiedName='N.User']").Count);
+                XmlNode field = doc.SelectSingleNode("//*[@name='Field']");
+                Assert.Equal("INT", field.SelectSingleNode(".//typeNameSegments[@identifier='Outer']/typeArguments/@basicDataType")?.Value);
+                Assert.Equal("String", field.SelectSingleNode(".//typeNameSegments[@identifier='Inner']/typeArguments//@identifier")?.Value);
+            }
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
         }
     }
 }

@@ -9,7 +9,7 @@ using static JavaHost.Program;
 // holds a declaration of each kind (a partial class among them), ProjA/A.cs no partial type; ProjB/D.cs is not in ProjA.
 public class SourceImportTests
 {
-    private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLScheme-instance";
+    private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
 
     // flags: populateMethodBody, populateAllCompositeTypeMembers, retainNamespaceStructure, as "0"/"1"
     private static XDocument Import(TestIde ide, string file, string flags, out string answer)
@@ -72,6 +72,8 @@ public class SourceImportTests
             Assert.Equal("CLASS false " + ide.VsPath("ProjA/A.cs"), Of(baseClass, "kind") + " " + Of(baseClass, "notFullyResolved") + " " + Of(baseClass, "filePath"));
             XElement grid = Named(ns, "grid").Element("type").Element("componentType");
             Assert.Equal("ProjA Sub|B", Of(grid.Element("name"), "namespaces") + "|" + Of(grid.Descendants("typeNameSegments").Single(), "identifier"));
+            // B is in the project folder Sub
+            Assert.Equal("false " + ide.VsPath("ProjA/Sub/B.cs"), Of(grid, "notFullyResolved") + " " + Of(grid, "filePath"));
             XElement cells = Named(ns, "cells").Element("type");
             Assert.Equal("model:ArrayType 2 INT", Of(cells, "type") + " " + Of(cells, "numberOfDimensions") + " " + Of(cells.Element("componentType"), "basicDataType"));
             XElement make = Named(ns, "Make");

@@ -257,13 +257,17 @@ internal partial class Module1
                 sBuf = "";
                 for (i = startLine; i <= endLine; ++i)
                 {
-                    if (i == startLine)
+                    if (i == startLine && i == endLine)
+                    {
+                        s = fileContents[i-1].Substring(startOffset-1, endOffset-startOffset);
+                    }
+                    else if (i == startLine)
                     {
                         s = fileContents[i-1].Substring(startOffset-1);
                     }
                     else if (i == endLine)
                     {
-                        s = "\n" + fileContents[i-1].Substring(0,endOffset);
+                        s = "\n" + fileContents[i-1].Substring(0,endOffset-1);
                     }
                     else
                     {

@@ -40,20 +40,20 @@ class Serializer {
                                 result = result + "\n";
 
                                 if (name != null) {
-                                        result = result + " name=\"" + name + "\"";
+                                        result = result + " name=\"" + normalize(name) + "\"";
                                 }
                                 if (lastTimeStamp != null) {
                                         result = result + " lastTimestamp=\"" + lastTimeStamp + "\"";
                                 }
                                 if (filePath != null) {
-                                        result = result + " filePath=\"" + filePath + "\"";
+                                        result = result + " filePath=\"" + normalize(filePath) + "\"";
                                 }
                                 result = result + "\n";
 
                                 String doubleQuote = "\"";
                                 result = result + " xmi:version=" + doubleQuote + "2.0" + doubleQuote;
                                 result = result + " xmlns:xmi=" + doubleQuote + "http://www.omg.org/XMI" + doubleQuote;
-                                result = result + " xmlns:xsi=" + doubleQuote + "http://www.w3.org/2001/XMLScheme-instance" + doubleQuote;
+                                result = result + " xmlns:xsi=" + doubleQuote + "http://www.w3.org/2001/XMLSchema-instance" + doubleQuote;
                                 result = result + " xmlns:" + package + "=" + doubleQuote + nsURI + doubleQuote;
                                 result = result + ">\n";
 
@@ -118,20 +118,20 @@ class Serializer {
                         headerString = headerString + " complete=\"" + pComplete + "\"";
                         headerString = headerString + "\n";
                         if (name != null) {
-                                headerString = headerString + " name=\"" + name + "\"";
+                                headerString = headerString + " name=\"" + normalize(name) + "\"";
                         }
                         if (lastTimeStamp != null) {
                                 headerString = headerString + " lastTimestamp=\"" + lastTimeStamp + "\"";
                         }
                         if (filePath != null) {
-                                headerString = headerString + " filePath=\"" + filePath + "\"";
+                                headerString = headerString + " filePath=\"" + normalize(filePath) + "\"";
                         }
                         headerString = headerString + "\n";
 
                         String doubleQuote = "\"";
                         headerString = headerString + " xmi:version=" + doubleQuote + "2.0" + doubleQuote;
                         headerString = headerString + " xmlns:xmi=" + doubleQuote + "http://www.omg.org/XMI" + doubleQuote;
-                        headerString = headerString + " xmlns:xsi=" + doubleQuote + "http://www.w3.org/2001/XMLScheme-instance" + doubleQuote;
+                        headerString = headerString + " xmlns:xsi=" + doubleQuote + "http://www.w3.org/2001/XMLSchema-instance" + doubleQuote;
                         headerString = headerString + " xmlns:" + package + "=" + doubleQuote + nsURI + doubleQuote;
                         headerString = headerString + ">\n";
                 }
@@ -143,13 +143,13 @@ class Serializer {
                         headerString = headerString + " complete=\"" + complete1 + "\"";
                         headerString = headerString + "\n";
                         if (name != null) {
-                                headerString = headerString + " name=\"" + name + "\"";
+                                headerString = headerString + " name=\"" + normalize(name) + "\"";
                         }
                         if (lastTimeStamp != null) {
                                 headerString = headerString + " lastTimestamp=\"" + lastTimeStamp + "\"";
                         }
                         if (filePath != null) {
-                                headerString = headerString + " filePath=\"" + filePath + "\"";
+                                headerString = headerString + " filePath=\"" + normalize(filePath) + "\"";
                         }
                         headerString = headerString + ">\n";
                 }

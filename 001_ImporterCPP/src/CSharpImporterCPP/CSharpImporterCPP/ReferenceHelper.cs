@@ -81,7 +81,7 @@ class ReferenceHelper
                     {
                         AssemblyName tmpAssembly = refAssembly[i];
                         assemblyPath = getAssemblyPath(tmpAssembly);
-                        if (!refList.Contains(assemblyPath))
+                        if (assemblyPath != null && !refList.Contains(assemblyPath))
                         {
                             refList.Add(assemblyPath);
                             tmp = getReferences(tmpAssembly);

@@ -35,6 +35,8 @@ namespace assemblyimporter
                         && ((outputFileName == null) 
                         == false))) {
                 this.populateAllCompositeTypeMembers = arg_populateAllCompositeTypeMembers;
+                this.namespacesMap = new System.Collections.Hashtable();
+                this.outerTypesSF = new System.Collections.Generic.List<string>();
                 System.Reflection.Assembly assembly = null;
                 try {
                     assembly = System.Reflection.Assembly.LoadFrom(assemblyName);
@@ -97,6 +99,8 @@ namespace assemblyimporter
                 return null;
             }
             this.populateAllCompositeTypeMembers = arg_populateAllCompositeTypeMembers;
+            this.namespacesMap = new System.Collections.Hashtable();
+            this.outerTypesSF = new System.Collections.Generic.List<string>();
             string souces = null;
             System.Reflection.Assembly assembly = null;
             try {
@@ -731,7 +735,7 @@ namespace assemblyimporter
                     }
                     System.Collections.Generic.List<string> typeArgumentsSF = default(System.Collections.Generic.List<string>);
                     typeArgumentsSF = null;
-                    System.Collections.Generic.List<System.Type> templParamsNames = this.templateParameters(assemblyType);
+                    System.Collections.Generic.List<System.Type> templParamsNames = this.templateParameters(type);
                     if (((templParamsNames != null) 
                                 && (templParamsNames.Count > 0))) {
                         haveTypeArgs = true;
@@ -742,6 +746,9 @@ namespace assemblyimporter
                             int typeArgsLevel = (level + 3);
                             do {
                                 argType = typeArg.Current;
+                                if ((type != assemblyType)) {
+                                    argType = assemblyType.GetGenericArguments()[argType.GenericParameterPosition];
+                                }
                                 string typeArgSF = this.importType(argType, "typeArguments", typeArgsLevel, typeParametersMap);
                                 if ((typeArgSF != null)) {
                                     typeArgumentsSF.Add(typeArgSF);

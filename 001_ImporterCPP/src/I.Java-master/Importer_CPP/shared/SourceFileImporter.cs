@@ -95,12 +95,12 @@ public partial class SourceFileImporter : MarshalByRefObject
                         break;
                 }
             }
-            string name = System.Security.SecurityElement.Escape(Module1.getFileNameFromFullPath(sourceFileName));
+            string name = Module1.getFileNameFromFullPath(sourceFileName);
             System.DateTime lastWrite = File.GetLastWriteTimeUtc(sourceFileName.Replace('\\', Path.DirectorySeparatorChar));
             System.TimeSpan difference = lastWrite.Subtract(this.jan_1_1970_00_00);
             long milliSeconds = Module1.getMilliSeconds(difference);
             string lastModified = milliSeconds.ToString();
-            this.serializer.serializeCompilationUnit(outputFileName, tag, false, false, null, name, lastModified, System.Security.SecurityElement.Escape(sourceFileName), this.populateAllCompositeTypeMembers, usingDirectives, globalAttributeSections, members);
+            this.serializer.serializeCompilationUnit(outputFileName, tag, false, false, null, name, lastModified, sourceFileName, this.populateAllCompositeTypeMembers, usingDirectives, globalAttributeSections, members);
         }
         catch (Exception e)
         {
