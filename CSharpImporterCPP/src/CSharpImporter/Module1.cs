@@ -34,19 +34,19 @@ internal partial class Module1
     [UnmanagedFunctionPointer(CallingConvention.Winapi)]
     internal unsafe delegate void ReleaseStringChars(JNIEnv_* env, _jstring* str, ushort* chars);
 
-    internal static unsafe _jstring* jx(JNIEnv_* env, ushort* unicodeChars, int len)
+    internal static unsafe _jstring* newString(JNIEnv_* env, ushort* unicodeChars, int len)
     {
         NewString f = (NewString)Marshal.GetDelegateForFunctionPointer(env->functions[163], typeof(NewString));
         return f(env, unicodeChars, len);
     }
 
-    internal static unsafe ushort* jy(JNIEnv_* env, _jstring* str, int isCopy)
+    internal static unsafe ushort* getStringChars(JNIEnv_* env, _jstring* str, int isCopy)
     {
         GetStringChars f = (GetStringChars)Marshal.GetDelegateForFunctionPointer(env->functions[165], typeof(GetStringChars));
         return f(env, str, (byte*)isCopy);
     }
 
-    internal static unsafe void jz(JNIEnv_* env, _jstring* str, ushort* chars)
+    internal static unsafe void releaseStringChars(JNIEnv_* env, _jstring* str, ushort* chars)
     {
         ReleaseStringChars f = (ReleaseStringChars)Marshal.GetDelegateForFunctionPointer(env->functions[166], typeof(ReleaseStringChars));
         f(env, str, chars);
@@ -66,7 +66,7 @@ internal partial class Module1
             {
                 return null;
             }
-            Solution sln = ((_DTE)dte).Solution;
+            Solution sln = dte.Solution;
             Project prj = Module1.getProject(projectName);
             if (prj == null)
             {
@@ -749,21 +749,21 @@ internal partial class Module1
 
         try
         {
-            ushort* p;
-            ushort* source;
-            ushort* i;
+            ushort* sourceFileName;
+            ushort* projectName;
+            ushort* outputFileName;
 
 
-            p = jy(env, sourceFileNameJ, 0);
-            source = jy(env, projectNameJ, 0);
-            i = jy(env, outputFileNameJ, 0);
+            sourceFileName = getStringChars(env, sourceFileNameJ, 0);
+            projectName = getStringChars(env, projectNameJ, 0);
+            outputFileName = getStringChars(env, outputFileNameJ, 0);
 
             bool populateMethodBody = (populateMethodBodyJ != 0);
             bool populateAllCompositeTypeMembers = (populateAllCompositeTypeMembersJ != 0);
             bool retainNamespaceStructure = (retainNamespaceStructureJ != 0);
-            string opSource = new String((char*)source);
-            string ip1 = new String((char*)p);
-            string op = new String((char*)i);
+            string project = new String((char*)projectName);
+            string sourceFile = new String((char*)sourceFileName);
+            string outputFile = new String((char*)outputFileName);
             workerAppDomain = createWorkerAppDomain();
             String cName = Assembly.GetExecutingAssembly().FullName;
             bool partFile = false;
@@ -771,15 +771,15 @@ internal partial class Module1
             {
                 object[] objs = new Object[1];
                 objs[0] = getVSProgID();
-                SourceFileImporter impmtr = (SourceFileImporter)workerAppDomain.CreateInstanceAndUnwrap(cName, typeof(SourceFileImporter).FullName, false, BindingFlags.Default, null, objs, null, null, null);
-                if (impmtr != null)
+                SourceFileImporter importer = (SourceFileImporter)workerAppDomain.CreateInstanceAndUnwrap(cName, typeof(SourceFileImporter).FullName, false, BindingFlags.Default, null, objs, null, null, null);
+                if (importer != null)
                 {
-                    partFile = impmtr.importSourceFile(opSource, ip1, op, populateMethodBody, populateAllCompositeTypeMembers, retainNamespaceStructure);
+                    partFile = importer.importSourceFile(project, sourceFile, outputFile, populateMethodBody, populateAllCompositeTypeMembers, retainNamespaceStructure);
                 }
             }
-            jz(env, projectNameJ, source);
-            jz(env, sourceFileNameJ, p);
-            jz(env, outputFileNameJ, i);
+            releaseStringChars(env, projectNameJ, projectName);
+            releaseStringChars(env, sourceFileNameJ, sourceFileName);
+            releaseStringChars(env, outputFileNameJ, outputFileName);
             return (byte)(partFile ? 1 : 0);
         }
         catch (Exception)
@@ -816,10 +816,10 @@ internal partial class Module1
             ushort*  sourceFileName;
             ushort* tag;
         
-            projectName = jy(env, projectNameJ,0);
-            sourceFileName = jy(env, sourceFileNameJ, 0);
-            tag = jy(env, tagJ,0);
-            string fullNames = new String((char*)jy(env, fullNamesJ,0));
+            projectName = getStringChars(env, projectNameJ,0);
+            sourceFileName = getStringChars(env, sourceFileNameJ, 0);
+            tag = getStringChars(env, tagJ,0);
+            string fullNames = new String((char*)getStringChars(env, fullNamesJ,0));
             string[] comp = fullNames.Split(new char[] { ';' });
             List<String> lstNames = new List<String>();
             foreach(string s in comp)
@@ -835,9 +835,9 @@ internal partial class Module1
             string sf = new String((char*)sourceFileName);
             string t = new String((char*)tag);
             success = fileTagger.tagSourceFile(pn, sf, t, lstNames);
-            jz(env, projectNameJ, projectName);
-            jz(env, sourceFileNameJ, sourceFileName);
-            jz(env, tagJ, tag);
+            releaseStringChars(env, projectNameJ, projectName);
+            releaseStringChars(env, sourceFileNameJ, sourceFileName);
+            releaseStringChars(env, tagJ, tag);
 
             fileTagger = null;
         }
@@ -870,17 +870,16 @@ internal partial class Module1
             DTE dte = Module1.getActiveDTE();
             if (dte != null)
             {
-                Solution sln = ((_DTE)dte).Solution;
+                Solution sln = dte.Solution;
                 if (sln != null)
                 {
-                    string s1 = ((_Solution)sln).FullName;
-                    var sourceLen = s1.Length;
+                    string s1 = sln.FullName;
+                    int sourceLen = s1.Length;
                     if (s1 != null && s1.CompareTo("") != 0)
                     {
-                        var tmp = Marshal.StringToHGlobalUni(s1);
-                        var s_ptr = (ushort*)tmp.ToPointer();
-                        _jstring* result = (_jstring*)jx(env, (ushort*)s_ptr, sourceLen);
-                        Marshal.FreeHGlobal((IntPtr)s_ptr);
+                        IntPtr chars = Marshal.StringToHGlobalUni(s1);
+                        _jstring* result = newString(env, (ushort*)chars.ToPointer(), sourceLen);
+                        Marshal.FreeHGlobal(chars);
                         return result;
                     }
                 }
@@ -952,7 +951,7 @@ internal partial class Module1
                 System.Console.WriteLine("recieved NULL");
                 return null;
             }
-            foreach(Project p in Module1.getProjects(((_DTE)dte).Solution))
+            foreach(Project p in Module1.getProjects(dte.Solution))
             {
                 if(p.Name.Equals(projectName))
                 {
@@ -964,7 +963,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_deleteProjectFiles(JNIEnv_* env, _jobject* __unnamed001, _jstring* projectNameJ, _jstring* filesJ)
+    internal static unsafe void Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_deleteProjectFiles(JNIEnv_* env, _jobject* _jobject, _jstring* projectNameJ, _jstring* filesJ)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -974,8 +973,8 @@ internal partial class Module1
         try
         {
             String s;
-            ushort* projectName = jy(env, projectNameJ, 0x0);
-            ushort* files = jy(env, filesJ, 0x0);
+            ushort* projectName = getStringChars(env, projectNameJ, 0x0);
+            ushort* files = getStringChars(env, filesJ, 0x0);
             string p = new String((char*)projectName);
             String filesToBeDeleted = new String((char*)files);
             char[] separator = new char[1];
@@ -1011,8 +1010,8 @@ internal partial class Module1
             {
                 Console.WriteLine(exc.Message);
             }
-            jz(env, projectNameJ, projectName);
-            jz(env, filesJ, files);
+            releaseStringChars(env, projectNameJ, projectName);
+            releaseStringChars(env, filesJ, files);
 
         }
         catch (Exception exc)
@@ -1030,7 +1029,7 @@ internal partial class Module1
     }
 
     //returns the closed files separated by ';'; returns null if VS is not active
-    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_closeOpenedFilesInVS(JNIEnv_* env, _jobject* __unnamed001, _jstring* projectNameJ, _jstring* changedFilesJ)
+    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_closeOpenedFilesInVS(JNIEnv_* env, _jobject* _jobject, _jstring* projectNameJ, _jstring* changedFilesJ)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -1046,8 +1045,8 @@ internal partial class Module1
             }
 
             String retBuf = "";
-            ushort* projectName = jy(env, projectNameJ, 0x0);
-            ushort* changedFiles = jy(env, changedFilesJ, 0x0);
+            ushort* projectName = getStringChars(env, projectNameJ, 0x0);
+            ushort* changedFiles = getStringChars(env, changedFilesJ, 0x0);
             string p = new String((char*)projectName);
             String changedFilesString = new String((char*)changedFiles);
 
@@ -1062,7 +1061,7 @@ internal partial class Module1
 
             Array.Sort(filesA);
 
-            foreach (Document doc in ((_DTE)dte).Documents)
+            foreach (Document doc in dte.Documents)
             {
                 try
                 {
@@ -1081,15 +1080,13 @@ internal partial class Module1
                 }
             }
 
-            jz(env, projectNameJ, projectName);
-            jz(env, changedFilesJ, changedFiles);
+            releaseStringChars(env, projectNameJ, projectName);
+            releaseStringChars(env, changedFilesJ, changedFiles);
 
             int i = retBuf.Length;
-            var tmp = Marshal.StringToHGlobalUni(retBuf);
-            var s_ptr = (ushort*)tmp.ToPointer();
-            _jstring* result = (_jstring*)jx(env, (ushort*)s_ptr, i);
-            var _jstrP = new IntPtr(s_ptr);
-            Marshal.FreeHGlobal(_jstrP);
+            IntPtr chars = Marshal.StringToHGlobalUni(retBuf);
+            _jstring* result = newString(env, (ushort*)chars.ToPointer(), i);
+            Marshal.FreeHGlobal(chars);
             return result;
         }
         catch (Exception e)
@@ -1105,7 +1102,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_manager_DotnetProjectUpdater_getReferences(JNIEnv_* env, _jclass* __unnamed001, _jstring* projectJ, byte recurse)
+    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_manager_DotnetProjectUpdater_getReferences(JNIEnv_* env, _jclass* _jclass, _jstring* projectJ, byte recurse)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -1116,7 +1113,7 @@ internal partial class Module1
         object[] objs = null;
         try
         {
-            ushort* projName = jy(env, projectJ, 0x0);
+            ushort* projName = getStringChars(env, projectJ, 0x0);
             Project project = Module1.getProject(new string((char*)projName));
             ImporterHelper.ReferenceHelper helper = null;
             
@@ -1153,12 +1150,11 @@ internal partial class Module1
 
                         }
                         int p = refFiles.Length;
-                        var tmp = Marshal.StringToHGlobalUni(refFiles);
-                        var s_ptr = (ushort*)tmp.ToPointer();
-                        _jstring* result = (_jstring*)jx(env, (ushort*)s_ptr, p);
-                        Marshal.FreeHGlobal((IntPtr)s_ptr);
+                        IntPtr chars = Marshal.StringToHGlobalUni(refFiles);
+                        _jstring* result = newString(env, (ushort*)chars.ToPointer(), p);
+                        Marshal.FreeHGlobal(chars);
                
-                        jz(env, projectJ, projName);
+                        releaseStringChars(env, projectJ, projName);
                         return result;
 
                     }
@@ -1168,7 +1164,7 @@ internal partial class Module1
                     }
                 }
             }
-            jz(env, projectJ, projName);
+            releaseStringChars(env, projectJ, projName);
             return null;
 
         }
@@ -1196,7 +1192,7 @@ internal partial class Module1
         filePath = filePath.Substring(projectPath.Length);
     }
 
-    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_parsers_solutionParser_SolutionParserVSSDK_getProjectsAsString(JNIEnv_* env, _jclass* __unnamed001)
+    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_parsers_solutionParser_SolutionParserVSSDK_getProjectsAsString(JNIEnv_* env, _jclass* _jclass)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -1211,7 +1207,7 @@ internal partial class Module1
             {
                 return null;
             }
-            Solution sln = ((_DTE)dte).Solution;
+            Solution sln = dte.Solution;
             String fBuf = "";
             foreach (Project p in Module1.getProjects(sln))
             {
@@ -1220,13 +1216,11 @@ internal partial class Module1
                 fBuf += fn;
                 fBuf += "\n";
             }
-            var _jstrP = fBuf.Length;
-            var tmp = Marshal.StringToHGlobalUni(fBuf);
-            var s_ptr = (ushort*)tmp.ToPointer();
-            _jstring* result = (_jstring*)jx(env, (ushort*)s_ptr, _jstrP);
-            var _jstrP2 = new IntPtr(s_ptr);
-            Marshal.FreeHGlobal(_jstrP2);
-            if (_jstrP == 0)
+            int nChars = fBuf.Length;
+            IntPtr chars = Marshal.StringToHGlobalUni(fBuf);
+            _jstring* result = newString(env, (ushort*)chars.ToPointer(), nChars);
+            Marshal.FreeHGlobal(chars);
+            if (nChars == 0)
             {
                 return null;
             }
@@ -1248,7 +1242,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_parsers_solutionParser_SolutionParserVSSDK_getProjectNamesAsString(JNIEnv_* env, _jclass* __unnamed001)
+    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_parsers_solutionParser_SolutionParserVSSDK_getProjectNamesAsString(JNIEnv_* env, _jclass* _jclass)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -1263,7 +1257,7 @@ internal partial class Module1
             {
                 return null;
             }
-            Solution sln = ((_DTE)dte).Solution;
+            Solution sln = dte.Solution;
             String fBuf = "";
             foreach (Project p in Module1.getProjects(sln))
             {
@@ -1271,13 +1265,11 @@ internal partial class Module1
                 fBuf += fn;
                 fBuf += "\n";
             }
-            var _jstrP = fBuf.Length;
-            var tmp = Marshal.StringToHGlobalUni(fBuf);
-            var s_ptr = (ushort*)tmp.ToPointer();
-            _jstring* result = (_jstring*)jx(env, (ushort*)s_ptr, _jstrP);
-            var _jstrP2 = new IntPtr(s_ptr);
-            Marshal.FreeHGlobal(_jstrP2);
-            if (_jstrP == 0)
+            int nChars = fBuf.Length;
+            IntPtr chars = Marshal.StringToHGlobalUni(fBuf);
+            _jstring* result = newString(env, (ushort*)chars.ToPointer(), nChars);
+            Marshal.FreeHGlobal(chars);
+            if (nChars == 0)
             {
                 return null;
             }
@@ -1299,7 +1291,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_getOpenedAndDirtyFiles(JNIEnv_* env, _jobject* __unnamed001, _jstring* projectName)
+    internal static unsafe _jstring* Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_getOpenedAndDirtyFiles(JNIEnv_* env, _jobject* _jobject, _jstring* projectName)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -1313,7 +1305,7 @@ internal partial class Module1
             {
                 return null;
             }
-            Documents docs = ((_DTE)dte).Documents;
+            Documents docs = dte.Documents;
             String retBuf = "";
             foreach (Document doc in docs)
             {
@@ -1328,11 +1320,9 @@ internal partial class Module1
             {
                 return null;
             }
-            var tmp5 = Marshal.StringToHGlobalUni(retBuf);
-            var s_ptr = (ushort*)tmp5.ToPointer();
-            _jstring* result = (_jstring*)jx(env, (ushort*)s_ptr, nChars);
-            var _jstrP = new IntPtr(s_ptr);
-            Marshal.FreeHGlobal(_jstrP);
+            IntPtr chars = Marshal.StringToHGlobalUni(retBuf);
+            _jstring* result = newString(env, (ushort*)chars.ToPointer(), nChars);
+            Marshal.FreeHGlobal(chars);
             return result;
         }
         catch (Exception)
@@ -1349,7 +1339,7 @@ internal partial class Module1
     }
 
     // metod to restore VS IDE if it is minimized
-    internal static unsafe void Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_restoreVSIDE(JNIEnv_* p, _jobject* s)
+    internal static unsafe void Java_com_ibm_xtools_viz_dotnet_common_manager_CSharpImporter_restoreVSIDE(JNIEnv_* env, _jobject* _jobject)
     {
         CoInitialize(null);
         MessageFilter filter = new MessageFilter();
@@ -1363,7 +1353,7 @@ internal partial class Module1
             {
                 return;
             }
-            ((_DTE)dte).MainWindow.WindowState = vsWindowState.vsWindowStateNormal;
+            dte.MainWindow.WindowState = vsWindowState.vsWindowStateNormal;
         }
         finally
         {
@@ -1421,7 +1411,7 @@ internal partial class Module1
         GlobalObject.vsProgID = progID;
     }
 
-    internal static unsafe byte Java_com_ibm_xtools_viz_dotnet_common_parsers_solutionParser_SolutionParserVSSDK_isVSIDEActive(JNIEnv_* env, _jclass* __unnamed001)
+    internal static unsafe byte Java_com_ibm_xtools_viz_dotnet_common_parsers_solutionParser_SolutionParserVSSDK_isVSIDEActive(JNIEnv_* env, _jclass* _jclass)
     {
 
         if (Module1.getActiveDTE() == null)
