@@ -9,13 +9,11 @@ class ReferenceHelper
         List<string> refList;
 
         private string getAssemblyPath(AssemblyName an){
-            string tmp;
             try
             {
                 Assembly assembly = Assembly.Load(an);
                 if (assembly != null){
-                    tmp = assembly.Location.Replace("file:///", "").Replace("/", @"\");
-                    return tmp;
+                    return assembly.Location.Replace("file:///", "").Replace("/", @"\");
                 }
                 return null;
             }
@@ -24,9 +22,7 @@ class ReferenceHelper
 
         private string getAssemblyPath(Assembly assembly)
         {
-            string tmp;
-            tmp = assembly.Location.Replace("file:///", "").Replace("/", @"\");
-            return tmp;
+            return assembly.Location.Replace("file:///", "").Replace("/", @"\");
         }
 
         public ReferenceHelper()
@@ -46,8 +42,8 @@ class ReferenceHelper
                 }
             } else {
                 Console.WriteLine("Getting recursive References");
-                for (int doops = 1; doops <= references.Count; doops++){
-                    Reference reference = references.Item(doops);
+                for (int i = 1; i <= references.Count; i++){
+                    Reference reference = references.Item(i);
                     try {   
                         List<String> recReferences = getReferences(AssemblyName.GetAssemblyName(reference.Path));
                         foreach (string file in recReferences){
@@ -71,7 +67,6 @@ class ReferenceHelper
             {
                 Assembly assembly = Assembly.Load(reference);
                 string assemblyPath = getAssemblyPath(reference);
-                List<string> tmp = null;
                 if (!refList.Contains(assemblyPath))
                     refList.Add(assemblyPath);
                 if (assembly != null)
@@ -79,13 +74,12 @@ class ReferenceHelper
                     AssemblyName[] refAssembly = assembly.GetReferencedAssemblies();
                     for (int i = 0; i < refAssembly.Length; i++)
                     {
-                        AssemblyName tmpAssembly = refAssembly[i];
-                        assemblyPath = getAssemblyPath(tmpAssembly);
+                        AssemblyName referencedAssembly = refAssembly[i];
+                        assemblyPath = getAssemblyPath(referencedAssembly);
                         if (assemblyPath != null && !refList.Contains(assemblyPath))
                         {
                             refList.Add(assemblyPath);
-                            tmp = getReferences(tmpAssembly);
-                            foreach (string path in tmp)
+                            foreach (string path in getReferences(referencedAssembly))
                             {
                                 if (!refList.Contains(path))
                                 {

@@ -23,10 +23,10 @@ public class ReferenceHelper : MarshalByRefObject
     private string getAssemblyPath(System.Reflection.AssemblyName an) {
         try
         {
-            System.Reflection.Assembly reqdAss = AppDomain.CurrentDomain.Load(an);
-            if (reqdAss != null)
+            System.Reflection.Assembly assembly = AppDomain.CurrentDomain.Load(an);
+            if (assembly != null)
             {
-                string path = reqdAss.Location.Replace("file:///", "").Replace("/", "\\");
+                string path = assembly.Location.Replace("file:///", "").Replace("/", "\\");
                 return path;
             }
             else
@@ -115,7 +115,7 @@ public class ReferenceHelper : MarshalByRefObject
     {
         try
         {
-            System.Reflection.Assembly reqdAss = AppDomain.CurrentDomain.Load(reference);
+            System.Reflection.Assembly assembly = AppDomain.CurrentDomain.Load(reference);
 
             string path = getAssemblyPath(reference);
             if (path != null)
@@ -125,9 +125,9 @@ public class ReferenceHelper : MarshalByRefObject
                     refList.Add(path);
             }
 
-            if (reqdAss != null)
+            if (assembly != null)
             {
-                System.Reflection.AssemblyName[] list = reqdAss.GetReferencedAssemblies();
+                System.Reflection.AssemblyName[] list = assembly.GetReferencedAssemblies();
                 for (int i = 0; i < list.Length; i++)
                 {
                     System.Reflection.AssemblyName a = list[i];
@@ -191,10 +191,10 @@ public class ReferenceHelper : MarshalByRefObject
         {
             try
             {
-                DTE dte2 = Module1.getActiveDTE();
-                if (dte2 != null)
+                DTE dte = Module1.getActiveDTE();
+                if (dte != null)
                 {
-                    foreach (Project project in Module1.getProjects(dte2.Solution))
+                    foreach (Project project in Module1.getProjects(dte.Solution))
                     {
                         projectsNames.Add(project.Name);
                     }
@@ -242,13 +242,13 @@ public class ReferenceHelper : MarshalByRefObject
     {
         try
         {
-            DTE dte2 = Module1.getActiveDTE();
-            if (dte2 == null)
+            DTE dte = Module1.getActiveDTE();
+            if (dte == null)
             {
                 Console.WriteLine("recieved NULL");
                 return null;
             }
-            List<Project> projects = Module1.getProjects(dte2.Solution);
+            List<Project> projects = Module1.getProjects(dte.Solution);
             List<string> projectNames = new List<string>();
             foreach (Project project in projects)
             {
