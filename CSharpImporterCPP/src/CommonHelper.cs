@@ -2,17 +2,17 @@ using System.Collections.Generic;
 using EnvDTE;
 
 class NamespaceNode {
-    private System.Collections.Hashtable first;
-    private System.Collections.Generic.List<string> second;
-    public NamespaceNode(System.Collections.Hashtable arg_first, System.Collections.Generic.List<string> arg_second) {
-        first = arg_first;
-        second = arg_second;
+    private System.Collections.Hashtable namespaces;
+    private System.Collections.Generic.List<string> types;
+    public NamespaceNode(System.Collections.Hashtable arg_namespaces, System.Collections.Generic.List<string> arg_types) {
+        namespaces = arg_namespaces;
+        types = arg_types;
     }
-    public System.Collections.Hashtable getFirst() {
-        return first;
+    public System.Collections.Hashtable getNamespaces() {
+        return namespaces;
     }
-    public System.Collections.Generic.List<string> getSecond() {
-        return second;
+    public System.Collections.Generic.List<string> getTypes() {
+        return types;
     }
 }
 class CommonHelper {
@@ -55,13 +55,7 @@ class CommonHelper {
     {
         int typeArgStart, depth, index, paramCount, segmentStart, typeArgEnd;
         char c;
-        System.Collections.Generic.List<string> lastTypeArgList;
-        System.Collections.Generic.List<int> lastParamCountList;
-        System.Collections.Generic.List<string> lastNameList;
         string lastName, lastTypeArgs;
-        System.Collections.Generic.List<string> typeArgList;
-        System.Collections.Generic.List<int> paramCountList;
-        System.Collections.Generic.List<string> nameList;
         string segmentTypeArgs;
         int segmentEnd, length;
         string segmentName;
@@ -118,20 +112,17 @@ class CommonHelper {
                     {
                         segmentTypeArgs = fqn.Substring(typeArgStart + 1, typeArgEnd - typeArgStart - 1);
                     }
-                    nameList = segmentNameList;
-                    if (nameList != null)
+                    if (segmentNameList != null)
                     {
-                        nameList.Add(segmentName);
+                        segmentNameList.Add(segmentName);
                     }
-                    paramCountList = segmentParamCountList;
-                    if (paramCountList != null)
+                    if (segmentParamCountList != null)
                     {
-                        paramCountList.Add(paramCount);
+                        segmentParamCountList.Add(paramCount);
                     }
-                    typeArgList = segmentTypeArgList;
-                    if (typeArgList != null)
+                    if (segmentTypeArgList != null)
                     {
-                        typeArgList.Add(segmentTypeArgs);
+                        segmentTypeArgList.Add(segmentTypeArgs);
                     }
                     paramCount = 0;
                     segmentStart = index + 1;
@@ -155,20 +146,17 @@ class CommonHelper {
                 lastTypeArgs = fqn.Substring(typeArgStart + 1, typeArgEnd - typeArgStart - 1);
             }
         }
-        lastNameList = segmentNameList;
-        if (lastNameList != null)
+        if (segmentNameList != null)
         {
-            lastNameList.Add(lastName);
+            segmentNameList.Add(lastName);
         }
-        lastParamCountList = segmentParamCountList;
-        if (lastParamCountList != null)
+        if (segmentParamCountList != null)
         {
-            lastParamCountList.Add(paramCount);
+            segmentParamCountList.Add(paramCount);
         }
-        lastTypeArgList = segmentTypeArgList;
-        if (lastTypeArgList != null)
+        if (segmentTypeArgList != null)
         {
-            lastTypeArgList.Add(lastTypeArgs);
+            segmentTypeArgList.Add(lastTypeArgs);
         }
         return;
     }

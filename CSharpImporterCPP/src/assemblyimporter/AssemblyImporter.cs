@@ -19,10 +19,7 @@ namespace assemblyimporter
         
         public AssemblyImporter()
         {
-            System.DateTime year = default(System.DateTime);
-            System.DateTime currentYear = System.DateTime.MinValue;
-            year = currentYear.AddYears(1969);
-            this.jan_1_1970_00_00 = year;
+            this.jan_1_1970_00_00 = System.DateTime.MinValue.AddYears(1969);
             this.serializer = new Serializer();
             this.namespacesMap = new System.Collections.Hashtable();
             this.outerTypesSF = new System.Collections.Generic.List<string>();
@@ -101,7 +98,7 @@ namespace assemblyimporter
             this.populateAllCompositeTypeMembers = arg_populateAllCompositeTypeMembers;
             this.namespacesMap = new System.Collections.Hashtable();
             this.outerTypesSF = new System.Collections.Generic.List<string>();
-            string souces = null;
+            string sources = null;
             System.Reflection.Assembly assembly = null;
             try {
                 assembly = System.Reflection.Assembly.LoadFrom(assemblyName);
@@ -142,14 +139,14 @@ namespace assemblyimporter
                                 && (types.Count > 0))) {
                         outerTypesSF.AddRange(types);
                     }
-                    souces = this.serializer.serializeCompilationUnit(tag, false, false, null, name, lastModified, assemblyName, this.populateAllCompositeTypeMembers, null, null, this.outerTypesSF);
+                    sources = this.serializer.serializeCompilationUnit(tag, false, false, null, name, lastModified, assemblyName, this.populateAllCompositeTypeMembers, null, null, this.outerTypesSF);
                 }
                 else {
-                    souces = this.serializer.serializeCompilationUnit(true, null, 0, tag, false, false, null, name, lastModified, assemblyName, this.populateAllCompositeTypeMembers, null, null, types);
+                    sources = this.serializer.serializeCompilationUnit(true, null, 0, tag, false, false, null, name, lastModified, assemblyName, this.populateAllCompositeTypeMembers, null, null, types);
                 }
                 this.outerTypesSF = null;
             }
-            return souces;
+            return sources;
         }
         
         protected string importTypeDeclaration(System.Type assemblyType, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool nested, string referenceName, int level, string tag, System.Collections.Hashtable typeParametersMap)
@@ -173,35 +170,34 @@ namespace assemblyimporter
                         && fullyQualifiedName.Equals("System.MulticastDelegate"))) {
                 isDelegate = true;
             }
-            System.Collections.Generic.List<string> outerTypesSF = null;
+            System.Collections.Generic.List<string> namespaceTypesSF = null;
             if ((nested == false)) {
                 int outerNestingDepth = 0;
-                outerTypesSF = this.getTypeList(fullyQualifiedName, ref outerNestingDepth);
+                namespaceTypesSF = this.getTypeList(fullyQualifiedName, ref outerNestingDepth);
                 if ((outerNestingDepth > 0)) {
                     referenceName = "namespaceMembers";
                 }
                 level = (outerNestingDepth + level);
             }
             string compositeTypeKind = null;
-            string normalizedFullNameName = this.normalizeTypeName(fullyQualifiedName, true);
+            string normalizedFullName = this.normalizeTypeName(fullyQualifiedName, true);
             int modifiers = this.getTypeDeclarationModifiers(assemblyType);
             System.Collections.Generic.List<System.Type> templateParameters = this.templateParameters(assemblyType);
-            System.Collections.Generic.List<string> typeParametersSF = default(System.Collections.Generic.List<string>);
-            typeParametersSF = null;
+            System.Collections.Generic.List<string> typeParametersSF = null;
             if ((templateParameters != null)) {
                 typeParametersSF = new System.Collections.Generic.List<string>();
-                System.Collections.Generic.List<System.Type>.Enumerator params_local = templateParameters.GetEnumerator();
-                if (params_local.MoveNext()) {
+                System.Collections.Generic.List<System.Type>.Enumerator templateParameterEnumerator = templateParameters.GetEnumerator();
+                if (templateParameterEnumerator.MoveNext()) {
                     System.Type type;
                     int typeRefLevel = (level + 1);
                     do {
-                        type = params_local.Current;
-                        string paramterTypeSF = this.importTypeParameterDeclaration(type, "typeParameters", typeRefLevel, typeParametersMap);
-                        if ((paramterTypeSF != null)) {
-                            typeParametersSF.Add(paramterTypeSF);
+                        type = templateParameterEnumerator.Current;
+                        string parameterTypeSF = this.importTypeParameterDeclaration(type, "typeParameters", typeRefLevel, typeParametersMap);
+                        if ((parameterTypeSF != null)) {
+                            typeParametersSF.Add(parameterTypeSF);
                         }
                     }
-                    while (params_local.MoveNext());
+                    while (templateParameterEnumerator.MoveNext());
                 }
             }
             System.Type[] nestedTypes = null;
@@ -222,9 +218,9 @@ namespace assemblyimporter
                 }
                 else {
                     if (assemblyType.IsEnum) {
-                        string enumSF = this.importEnumDeclaration(assemblyType, referenceName, level, tag, name, normalizedFullNameName, modifiers);
+                        string enumSF = this.importEnumDeclaration(assemblyType, referenceName, level, tag, name, normalizedFullName, modifiers);
                         if ((nested == false)) {
-                            outerTypesSF.Add(enumSF);
+                            namespaceTypesSF.Add(enumSF);
                         }
                         return enumSF;
                     }
@@ -250,9 +246,9 @@ namespace assemblyimporter
                     if ((baseFullName != null)) {
                         if (((baseFullName.Equals("System.Delegate") == true) 
                                     || (baseFullName.Equals("System.MulticastDelegate") == true))) {
-                            string delegateSF = this.importDelegateDeclaration(assemblyType, referenceName, level, tag, name, normalizedFullNameName, modifiers, typeParametersSF, typeParametersMap);
+                            string delegateSF = this.importDelegateDeclaration(assemblyType, referenceName, level, tag, name, normalizedFullName, modifiers, typeParametersSF, typeParametersMap);
                             if ((nested == false)) {
-                                outerTypesSF.Add(delegateSF);
+                                namespaceTypesSF.Add(delegateSF);
                             }
                             return delegateSF;
                         }
@@ -317,8 +313,7 @@ namespace assemblyimporter
             else {
                 baseClass = this.importUserDefinedType(baseType, "baseClass", (level + 2), typeParametersMap);
             }
-            System.Collections.Generic.List<string> baseInterfaces = default(System.Collections.Generic.List<string>);
-            baseInterfaces = null;
+            System.Collections.Generic.List<string> baseInterfaces = null;
             if ((anInterfaces != null)) {
                 baseInterfaces = new System.Collections.Generic.List<string>();
                 int p = 0;
@@ -342,9 +337,9 @@ namespace assemblyimporter
                         && (baseInterfaces.Count > 0)))) {
                 inheritance = this.serializer.serializeInheritance("inheritance", (level + 1), null, false, false, -1, -1, -1, -1, null, baseClass, baseInterfaces);
             }
-            string compositeSF = this.serializer.serializeCompositeTypeDeclaration(referenceName, level, tag, false, false, -1, -1, -1, -1, null, null, name, null, normalizedFullNameName, modifiers, compositeTypeKind, false, inheritance, typeParametersSF, definition);
+            string compositeSF = this.serializer.serializeCompositeTypeDeclaration(referenceName, level, tag, false, false, -1, -1, -1, -1, null, null, name, null, normalizedFullName, modifiers, compositeTypeKind, false, inheritance, typeParametersSF, definition);
             if ((nested == false)) {
-                outerTypesSF.Add(compositeSF);
+                namespaceTypesSF.Add(compositeSF);
             }
             return compositeSF;
         }
@@ -357,8 +352,7 @@ namespace assemblyimporter
             string delegateSF = null;
             System.Reflection.MethodInfo method = delegateType.GetMethod("Invoke");
             if ((method != null)) {
-                System.Collections.Generic.List<string> typeParametersSFM = default(System.Collections.Generic.List<string>);
-                typeParametersSFM = null;
+                System.Collections.Generic.List<string> typeParametersSFM = null;
                 if ((((typeParametersSF == null) 
                             == false) 
                             && (typeParametersSF.Count > 0))) {
@@ -380,8 +374,7 @@ namespace assemblyimporter
                     }
                 }
                 System.Reflection.ParameterInfo[] parameters = method.GetParameters();
-                System.Collections.Generic.List<string> paramsSF = default(System.Collections.Generic.List<string>);
-                paramsSF = null;
+                System.Collections.Generic.List<string> paramsSF = null;
                 if ((parameters != null)) {
                     paramsSF = new System.Collections.Generic.List<string>();
                     int i = 0;
@@ -447,8 +440,7 @@ namespace assemblyimporter
                     memberName = this.normalizeTypeName(typeMember.DeclaringType.Name, false);
                     System.Reflection.ConstructorInfo constructor = ((System.Reflection.ConstructorInfo)(typeMember));
                     System.Reflection.ParameterInfo[] parameters = constructor.GetParameters();
-                    System.Collections.Generic.List<string> paramsSF = default(System.Collections.Generic.List<string>);
-                    paramsSF = null;
+                    System.Collections.Generic.List<string> paramsSF = null;
                     if ((parameters != null)) {
                         paramsSF = new System.Collections.Generic.List<string>();
                         int j = 0;
@@ -481,15 +473,14 @@ namespace assemblyimporter
                 case System.Reflection.MemberTypes.Field:
                     System.Reflection.FieldInfo field = ((System.Reflection.FieldInfo)(typeMember));
                     System.Type fieldType = field.FieldType;
-                    string _typeSF = this.importType(fieldType, "type", (level + 1), typeParametersMap);
+                    string fieldTypeSF = this.importType(fieldType, "type", (level + 1), typeParametersMap);
                     bool isLiteral = field.IsLiteral;
-                    memberDeclSF = this.serializer.serializeField(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, memberName, null, memberModifiers, _typeSF, isLiteral, null);
+                    memberDeclSF = this.serializer.serializeField(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, memberName, null, memberModifiers, fieldTypeSF, isLiteral, null);
                     break;
                 case System.Reflection.MemberTypes.Method:
                     System.Reflection.MethodInfo method = ((System.Reflection.MethodInfo)(typeMember));
                     System.Type[] typeParams = method.GetGenericArguments();
-                    System.Collections.Generic.List<string> typeParametersSF = default(System.Collections.Generic.List<string>);
-                    typeParametersSF = null;
+                    System.Collections.Generic.List<string> typeParametersSF = null;
                     if ((typeParams != null)) {
                         typeParametersSF = new System.Collections.Generic.List<string>();
                         int j = 0;
@@ -559,12 +550,12 @@ namespace assemblyimporter
                             }
                             while ((j < parameters.Length));
                         }
-                        string _mTypeSF = this.importType(propertyType, "returnType", (level + 1), typeParametersMap);
-                        memberDeclSF = this.serializer.serializeIndexer(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, "this", null, memberModifiers, null, null, paramsSF, _mTypeSF, null, null, getAccessorSF, setAccessorSF);
+                        string propertyTypeSF = this.importType(propertyType, "returnType", (level + 1), typeParametersMap);
+                        memberDeclSF = this.serializer.serializeIndexer(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, "this", null, memberModifiers, null, null, paramsSF, propertyTypeSF, null, null, getAccessorSF, setAccessorSF);
                     }
                     else {
-                        string _mTypeSF = this.importType(propertyType, "type", (level + 1), typeParametersMap);
-                        memberDeclSF = this.serializer.serializeProperty(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, memberName, null, memberModifiers, _mTypeSF, getAccessorSF, setAccessorSF, null, this.isAutoProperty(property));
+                        string propertyTypeSF = this.importType(propertyType, "type", (level + 1), typeParametersMap);
+                        memberDeclSF = this.serializer.serializeProperty(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, memberName, null, memberModifiers, propertyTypeSF, getAccessorSF, setAccessorSF, null, this.isAutoProperty(property));
                     }
                     break;
             }
@@ -660,15 +651,15 @@ namespace assemblyimporter
                 }
             }
             if (assemblyType.IsGenericParameter) {
-                string _mTag = ((string)(typeParametersMap[assemblyType]));
-                if ((_mTag == null)) {
-                    _mTag = this.findTypeParameterFromContainer(assemblyType, typeParametersMap);
+                string typeParameterTag = ((string)(typeParametersMap[assemblyType]));
+                if ((typeParameterTag == null)) {
+                    typeParameterTag = this.findTypeParameterFromContainer(assemblyType, typeParametersMap);
                 }
-                if ((_mTag == null)) {
-                    _mTag = Module1.getNewTag();
-                    typeParametersMap.Add(assemblyType, _mTag);
+                if ((typeParameterTag == null)) {
+                    typeParameterTag = Module1.getNewTag();
+                    typeParametersMap.Add(assemblyType, typeParameterTag);
                 }
-                return this.serializer.serializeTypeParameterRef(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, _mTag);
+                return this.serializer.serializeTypeParameterRef(referenceName, level, null, false, false, -1, -1, -1, -1, null, null, typeParameterTag);
             }
             else {
                 if (assemblyType.IsArray) {
@@ -733,8 +724,7 @@ namespace assemblyimporter
                         typeKind = tKind;
                         first = false;
                     }
-                    System.Collections.Generic.List<string> typeArgumentsSF = default(System.Collections.Generic.List<string>);
-                    typeArgumentsSF = null;
+                    System.Collections.Generic.List<string> typeArgumentsSF = null;
                     System.Collections.Generic.List<System.Type> templParamsNames = this.templateParameters(type);
                     if (((templParamsNames != null) 
                                 && (templParamsNames.Count > 0))) {
@@ -765,13 +755,12 @@ namespace assemblyimporter
                 }
                 while ((type != null));
             }
-            System.Collections.Generic.List<string> namespacesSF = default(System.Collections.Generic.List<string>);
-            namespacesSF = null;
-            string _ns = assemblyType.Namespace;
-            if ((_ns != null)) {
+            System.Collections.Generic.List<string> namespacesSF = null;
+            string namespaceName = assemblyType.Namespace;
+            if ((namespaceName != null)) {
                 char[] dot = new char[1];
                 dot[0] = '.';
-                string[] parts = _ns.Split(dot);
+                string[] parts = namespaceName.Split(dot);
                 if (((parts != null) 
                             && (parts.Length > 0))) {
                     namespacesSF = new System.Collections.Generic.List<string>();
@@ -919,16 +908,16 @@ namespace assemblyimporter
             if ((assemblyType != null)) {
                 if (((assemblyType.IsPublic == true) 
                             || (assemblyType.IsNestedPublic == true))) {
-                    modifiers = 512;
+                    modifiers = (int)Modifiers.PUBLIC;
                 }
                 if ((assemblyType.IsAbstract == true)) {
-                    modifiers = (modifiers + 1);
+                    modifiers = (modifiers + (int)Modifiers.ABSTRACT);
                 }
                 if ((assemblyType.IsSealed == true)) {
-                    modifiers = (modifiers + 32);
+                    modifiers = (modifiers + (int)Modifiers.SEALED);
                 }
                 if ((assemblyType.IsNestedPrivate == true)) {
-                    modifiers = (modifiers + 1024);
+                    modifiers = (modifiers + (int)Modifiers.PRIVATE);
                 }
             }
             return modifiers;
@@ -944,39 +933,39 @@ namespace assemblyimporter
                     case System.Reflection.MemberTypes.Field:
                         System.Reflection.FieldInfo field = ((System.Reflection.FieldInfo)(member));
                         if ((field.IsPublic == true)) {
-                            modifiers = 512;
+                            modifiers = (int)Modifiers.PUBLIC;
                         }
                         else {
                             if ((field.IsPrivate == true)) {
-                                modifiers = 1024;
+                                modifiers = (int)Modifiers.PRIVATE;
                             }
                         }
                         if ((field.IsStatic == true)) {
-                            modifiers = (modifiers + 64);
+                            modifiers = (modifiers + (int)Modifiers.STATIC);
                         }
                         break;
                     case System.Reflection.MemberTypes.Constructor:
                     case System.Reflection.MemberTypes.Method:
                         System.Reflection.MethodBase method = ((System.Reflection.MethodBase)(member));
                         if ((method.IsAbstract == true)) {
-                            modifiers = 1;
+                            modifiers = (int)Modifiers.ABSTRACT;
                         }
                         if ((method.IsPublic == true)) {
-                            modifiers = (modifiers + 512);
+                            modifiers = (modifiers + (int)Modifiers.PUBLIC);
                         }
                         else {
                             if ((method.IsPrivate == true)) {
-                                modifiers = (modifiers + 1024);
+                                modifiers = (modifiers + (int)Modifiers.PRIVATE);
                             }
                         }
                         if ((method.IsFinal == true)) {
-                            modifiers = (modifiers + 32);
+                            modifiers = (modifiers + (int)Modifiers.SEALED);
                         }
                         if ((method.IsVirtual == true)) {
-                            modifiers = (modifiers + 128);
+                            modifiers = (modifiers + (int)Modifiers.VIRTUAL);
                         }
                         if ((method.IsStatic == true)) {
-                            modifiers = (modifiers + 64);
+                            modifiers = (modifiers + (int)Modifiers.STATIC);
                         }
                         break;
                     case System.Reflection.MemberTypes.NestedType:
@@ -984,7 +973,7 @@ namespace assemblyimporter
                     case System.Reflection.MemberTypes.Property:
                         System.Reflection.PropertyInfo property = ((System.Reflection.PropertyInfo)(member));
                         if ((property.CanWrite == false)) {
-                            modifiers = 16;
+                            modifiers = (int)Modifiers.READONLY;
                         }
                         break;
                 }
@@ -1039,8 +1028,8 @@ namespace assemblyimporter
                 if ((parentFullName != null)) {
                     fullName = (parentFullName + "." + name);
                 }
-                System.Collections.Generic.List<string> members = new System.Collections.Generic.List<string>(node.getSecond());
-                members.AddRange(this.serializeNamespaces(node.getFirst(), "namespaceMembers", (level + 1), fullName));
+                System.Collections.Generic.List<string> members = new System.Collections.Generic.List<string>(node.getTypes());
+                members.AddRange(this.serializeNamespaces(node.getNamespaces(), "namespaceMembers", (level + 1), fullName));
                 namespacesSF.Add(this.serializer.serializeNamespaceDeclaration(referenceName, level, Module1.getNewTag(), false, false, -1, -1, -1, -1, null, null, name, null, fullName, null, members));
             }
             return namespacesSF;
@@ -1054,9 +1043,8 @@ namespace assemblyimporter
             char[] dot = new char[1];
             dot[0] = '.';
             string[] qualifiedNameParts = fullName.Split(dot);
-            int sStr = (qualifiedNameParts.Length - 1);
-            nestingDepth = sStr;
-            if ((sStr == 0)) {
+            nestingDepth = (qualifiedNameParts.Length - 1);
+            if ((nestingDepth == 0)) {
                 return this.outerTypesSF;
             }
             System.Collections.Hashtable nextLevelMap = this.namespacesMap;
@@ -1066,15 +1054,15 @@ namespace assemblyimporter
                         < nestingDepth)) {
                 do {
                     string part = qualifiedNameParts[i];
-                    NamespaceNode level = ((NamespaceNode)(nextLevelMap[part]));
-                    if ((level == null)) {
+                    NamespaceNode node = ((NamespaceNode)(nextLevelMap[part]));
+                    if ((node == null)) {
                         System.Collections.Hashtable htable = new System.Collections.Hashtable();
                         typesList = new System.Collections.Generic.List<string>();
-                        level = new NamespaceNode(htable, typesList);
-                        nextLevelMap.Add(part, level);
+                        node = new NamespaceNode(htable, typesList);
+                        nextLevelMap.Add(part, node);
                     }
-                    typesList = level.getSecond();
-                    nextLevelMap = level.getFirst();
+                    typesList = node.getTypes();
+                    nextLevelMap = node.getNamespaces();
                     i = (i + 1);
                 }
                 while ((i < nestingDepth));
@@ -1147,15 +1135,15 @@ namespace assemblyimporter
         {
             System.Collections.Generic.List<System.Reflection.MemberInfo> members = null;
             if ((assemblyType != null)) {
-                System.Reflection.MemberInfo[] alltMembers = assemblyType.GetMembers(flag);
+                System.Reflection.MemberInfo[] allMembers = assemblyType.GetMembers(flag);
                 System.Reflection.PropertyInfo[] props = assemblyType.GetProperties(flag);
-                if ((alltMembers != null)) {
+                if ((allMembers != null)) {
                     members = new System.Collections.Generic.List<System.Reflection.MemberInfo>();
                     int i = 0;
                     if ((0 
-                                < alltMembers.Length)) {
+                                < allMembers.Length)) {
                         do {
-                            System.Reflection.MemberInfo member = alltMembers[i];
+                            System.Reflection.MemberInfo member = allMembers[i];
                             if (((props != null) 
                                         && (member.MemberType == System.Reflection.MemberTypes.Method))) {
                                 System.Reflection.MethodInfo memberMethod = ((System.Reflection.MethodInfo)(member));
@@ -1187,7 +1175,7 @@ namespace assemblyimporter
                             }
                             i = (i + 1);
                         }
-                        while ((i < alltMembers.Length));
+                        while ((i < allMembers.Length));
                     }
                 }
             }
@@ -1234,8 +1222,7 @@ namespace assemblyimporter
             if ((method == null)) {
                 return false;
             }
-            System.Runtime.CompilerServices.CompilerGeneratedAttribute attr = new System.Runtime.CompilerServices.CompilerGeneratedAttribute();
-            object[] mattrs = method.GetCustomAttributes(attr.GetType(), false);
+            object[] mattrs = method.GetCustomAttributes(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false);
             int match;
             if (((mattrs != null) 
                         && (mattrs.Length == 1))) {
