@@ -9,9 +9,7 @@ internal partial class SourceFileTagger
 	private char[] PARAMETER_SEPARATOR;
 	public SourceFileTagger()
 	{
-		char[] array = (( char[] ) (new char [ 1 ]));
-		PARAMETER_SEPARATOR = array;
-		array [ 0 ] = '|';
+		PARAMETER_SEPARATOR = new char[] { '|' };
 	}
 
 	public bool tagSourceFile(string projectName, string sourceFileName, string tag, List<string> fullNames)
@@ -22,27 +20,26 @@ internal partial class SourceFileTagger
 		}
 
 		string fullyQualifiedName;
-		List<List<string>> list2;
-		int num;
-		int num2;
-		Hashtable hashtable;
-		string[] array;
-		List<string> list3;
-		string name2;
+		List<List<string>> overloads;
+		int parenIndex;
+		int i;
+		Hashtable fullNamesMap;
+		string[] typeNames;
+		List<string> parameterTypes;
+		string methodName;
 		FileCodeModel fileCodeModel;
-		int num3;
-		List<string> list4;
-		List<List<string>> list5;
-		string text = Module1.normalizePathName(sourceFileName);
-		fileCodeModel = Module1.locateSourceFile(projectName, text);
+		List<string> noParameters;
+		List<List<string>> noOverloads;
+		string normalizedFileName = Module1.normalizePathName(sourceFileName);
+		fileCodeModel = Module1.locateSourceFile(projectName, normalizedFileName);
 		if (fileCodeModel == null)
 		{
 			return false;
 		}
 
-		list5 = new List<List<string>>();
-		list4 = new List<string>();
-		hashtable = new Hashtable();
+		noOverloads = new List<List<string>>();
+		noParameters = new List<string>();
+		fullNamesMap = new Hashtable();
 		IEnumerator<string> enumerator = fullNames.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
@@ -51,43 +48,42 @@ internal partial class SourceFileTagger
 				fullyQualifiedName = enumerator.Current;
 				if (fullyQualifiedName != null)
 				{
-					num = fullyQualifiedName.IndexOf('(');
-					if (num == -1)
+					parenIndex = fullyQualifiedName.IndexOf('(');
+					if (parenIndex == -1)
 					{
-						hashtable.Add(fullyQualifiedName, list5);
+						fullNamesMap.Add(fullyQualifiedName, noOverloads);
 					}
 					else
 					{
-						name2 = fullyQualifiedName.Substring(0, num);
+						methodName = fullyQualifiedName.Substring(0, parenIndex);
 						if (fullyQualifiedName.EndsWith("()"))
 						{
-							list3 = list4;
+							parameterTypes = noParameters;
 						}
 						else
 						{
-							num3 = ( int ) fullyQualifiedName.Length;
-							array = fullyQualifiedName.Substring(num + 1, num3 - num - 2).Split(PARAMETER_SEPARATOR);
-							list3 = new List<string>();
-							num2 = 0;
-							if (0 < array.Length)
+							typeNames = fullyQualifiedName.Substring(parenIndex + 1, fullyQualifiedName.Length - parenIndex - 2).Split(PARAMETER_SEPARATOR);
+							parameterTypes = new List<string>();
+							i = 0;
+							if (0 < typeNames.Length)
 							{
 								do
 								{
-									list3.Add(array [ num2 ]);
-									num2 = num2 + 1;
-								} while (num2 < array.Length)
+									parameterTypes.Add(typeNames [ i ]);
+									i = i + 1;
+								} while (i < typeNames.Length)
 									;
 							}
 						}
 
-						list2 = ( List<List<string>> ) hashtable [ name2 ];
-						if (list2 == null)
+						overloads = ( List<List<string>> ) fullNamesMap [ methodName ];
+						if (overloads == null)
 						{
-							list2 = new List<List<string>>();
-							hashtable.Add(name2, list2);
+							overloads = new List<List<string>>();
+							fullNamesMap.Add(methodName, overloads);
 						}
 
-						list2.Add(list3);
+						overloads.Add(parameterTypes);
 					}
 				}
 			} while (enumerator.MoveNext())
@@ -96,7 +92,7 @@ internal partial class SourceFileTagger
 
 		try
 		{
-			tagSourceFileCompilationUnit(fileCodeModel, tag, hashtable);
+			tagSourceFileCompilationUnit(fileCodeModel, tag, fullNamesMap);
 		}
 		catch (Exception exception)
 		{
@@ -112,29 +108,27 @@ internal partial class SourceFileTagger
 		CodeElement codeElement;
 		IEnumerator enumerator;
 		IDisposable disposable;
-		vsCMElement vsCMElement;
-		bool flag = true;
+		bool first = true;
 		enumerator = codeElements.GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())
 			{
 				codeElement = (CodeElement) enumerator.Current;
-				if (flag)
+				if (first)
 				{
 					firstElement = codeElement;
-					flag = false;
+					first = false;
 				}
 
-				vsCMElement = codeElement.Kind;
-				switch (vsCMElement)
+				switch (codeElement.Kind)
 				{
-					case EnvDTE.vsCMElement.vsCMElementImportStmt:
+					case vsCMElement.vsCMElementImportStmt:
 					{
 						break;
 					}
 
-					case EnvDTE.vsCMElement.vsCMElementAttribute:
+					case vsCMElement.vsCMElementAttribute:
 					{
 						break;
 					}
@@ -200,12 +194,10 @@ internal partial class SourceFileTagger
 
 	protected void tagNamespaceDeclaration(CodeNamespace codeNamespace, string tag, Hashtable fullNamesMap)
 	{
-		string fullName;
 		CodeElements children;
 		CodeElement codeElement;
 		IEnumerator enumerator;
 		IDisposable disposable;
-		fullName = codeNamespace.FullName;
 		children = codeNamespace.Children;
 		enumerator = children.GetEnumerator();
 		try
@@ -239,7 +231,6 @@ internal partial class SourceFileTagger
 		IEnumerator enumerator;
 		string comment;
 		IDisposable disposable;
-		string str;
 		CodeElement codeElement;
 		fullName = codeEnum.FullName;
 		if (fullNamesMap.ContainsKey(fullName))
@@ -251,8 +242,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeEnum.Comment = comment + str + tag + str;
+				codeEnum.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 
@@ -283,13 +273,11 @@ internal partial class SourceFileTagger
 		IEnumerator enumerator;
 		string comment;
 		IDisposable disposable;
-		string str;
 		CodeElements codeElements;
 		CodeParameter codeParameter;
 		fullName = codeDelegate.FullName;
 		codeElements = codeDelegate.Parameters;
-		bool flag = toBeTagged(codeElements, fullName, fullNamesMap);
-		if (flag)
+		if (toBeTagged(codeElements, fullName, fullNamesMap))
 		{
 			comment = codeDelegate.Comment;
 			if (comment == null)
@@ -298,13 +286,10 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeDelegate.Comment = comment + str + tag + str;
+				codeDelegate.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 
-		string name;
-		name = codeDelegate.Name;
 		enumerator = codeElements.GetEnumerator();
 		try
 		{
@@ -332,7 +317,6 @@ internal partial class SourceFileTagger
 		IEnumerator enumerator;
 		string comment;
 		IDisposable disposable;
-		string str;
 		CodeType codeType;
 		CodeElement member;
 		codeType = (CodeType) codeElement;
@@ -346,8 +330,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeType.Comment = comment + str + tag + str;
+				codeType.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 
@@ -428,22 +411,20 @@ internal partial class SourceFileTagger
 		IEnumerator enumerator;
 		string comment;
 		IDisposable disposable;
-		string str;
 		CodeElements codeElements;
-		int num;
-		string str2;
+		int operatorEnd;
+		string operatorKeyword;
 		fullyQualifiedName = codeFunction.FullName;
-		str2 = "operator ";
-		if (fullyQualifiedName.Contains(str2))
+		operatorKeyword = "operator ";
+		if (fullyQualifiedName.Contains(operatorKeyword))
 		{
-			num = fullyQualifiedName.IndexOf(str2) + 8;
-			fullyQualifiedName = fullyQualifiedName.Substring(0, num) + fullyQualifiedName.Substring(num + 1);
+			operatorEnd = fullyQualifiedName.IndexOf(operatorKeyword) + 8;
+			fullyQualifiedName = fullyQualifiedName.Substring(0, operatorEnd) + fullyQualifiedName.Substring(operatorEnd + 1);
 		}
 
 		codeElements = codeFunction.Parameters;
 		CodeParameter codeParameter;
-		bool flag = toBeTagged(codeElements, fullyQualifiedName, fullNamesMap);
-		if (flag)
+		if (toBeTagged(codeElements, fullyQualifiedName, fullNamesMap))
 		{
 			comment = codeFunction.Comment;
 			if (comment == null)
@@ -452,8 +433,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeFunction.Comment = comment + str + tag + str;
+				codeFunction.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 
@@ -512,7 +492,6 @@ internal partial class SourceFileTagger
 	{
 		string fullName;
 		string comment;
-		string str;
 		fullName = codeVariable.FullName;
 		if (fullNamesMap.ContainsKey(fullName))
 		{
@@ -523,8 +502,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeVariable.Comment = comment + str + tag + str;
+				codeVariable.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 	}
@@ -533,7 +511,6 @@ internal partial class SourceFileTagger
 	{
 		string fullName;
 		string comment;
-		string str;
 		fullName = codeEvent.FullName;
 		if (fullNamesMap.ContainsKey(fullName))
 		{
@@ -544,8 +521,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeEvent.Comment = comment + str + tag + str;
+				codeEvent.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 	}
@@ -554,7 +530,6 @@ internal partial class SourceFileTagger
 	{
 		string fullName;
 		string comment;
-		string str;
 		fullName = codeProperty.FullName;
 		if (fullNamesMap.ContainsKey(fullName))
 		{
@@ -565,8 +540,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeProperty.Comment = comment + str + tag + str;
+				codeProperty.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 	}
@@ -578,34 +552,26 @@ internal partial class SourceFileTagger
 		IEnumerator enumerator;
 		string comment;
 		IDisposable disposable;
-		string str;
-		CodeFunction codeFunction;
-		CodeFunction codeFunction2;
+		CodeFunction setter;
+		CodeFunction getter;
 		CodeParameter codeParameter;
 		fullyQualifiedName = codeProperty.FullName;
-		codeFunction2 = codeProperty.Getter;
-		codeFunction = codeProperty.Setter;
-		if (codeFunction2 != null)
+		getter = codeProperty.Getter;
+		setter = codeProperty.Setter;
+		if (getter != null)
 		{
-			codeElements = codeFunction2.Parameters;
+			codeElements = getter.Parameters;
+		}
+		else if (setter != null)
+		{
+			codeElements = setter.Parameters;
 		}
 		else
 		{
-			CodeElements parameters;
-			if (codeFunction != null)
-			{
-				parameters = codeFunction.Parameters;
-			}
-			else
-			{
-				parameters = ( CodeElements ) null;
-			}
-
-			codeElements = parameters;
+			codeElements = null;
 		}
 
-		bool flag = toBeTagged(codeElements, fullyQualifiedName, fullNamesMap);
-		if (flag)
+		if (toBeTagged(codeElements, fullyQualifiedName, fullNamesMap))
 		{
 			comment = codeProperty.Comment;
 			if (comment == null)
@@ -614,8 +580,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeProperty.Comment = comment + str + tag + str;
+				codeProperty.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 
@@ -647,7 +612,6 @@ internal partial class SourceFileTagger
 	{
 		string fullName;
 		string comment;
-		string str;
 		fullName = codeParameter.FullName;
 		if (fullNamesMap.ContainsKey(fullName))
 		{
@@ -658,8 +622,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeParameter.DocComment = comment + str + tag + str;
+				codeParameter.DocComment = comment + "\n" + tag + "\n";
 			}
 		}
 	}
@@ -668,7 +631,6 @@ internal partial class SourceFileTagger
 	{
 		string fullName;
 		string comment;
-		string str;
 		fullName = codeFunction.FullName;
 		if (fullNamesMap.ContainsKey(fullName))
 		{
@@ -679,8 +641,7 @@ internal partial class SourceFileTagger
 			}
 			else if (!comment.Contains(tag))
 			{
-				str = "\n";
-				codeFunction.Comment = comment + str + tag + str;
+				codeFunction.Comment = comment + "\n" + tag + "\n";
 			}
 		}
 	}
@@ -695,25 +656,24 @@ internal partial class SourceFileTagger
 
 	protected bool toBeTagged(CodeElements parameters, string fullyQualifiedName, Hashtable fullNamesMap)
 	{
-		int num;
-		int num2;
-		int num3;
-		string text;
+		int typeIndex;
+		int parameterIndex;
+		int parameterCount;
+		string parameterTypeName;
 		CodeTypeRef typeRef;
 		IEnumerator enumerator;
-		string text2;
-		int num4;
-		List<string> list;
+		string typeName;
+		int dotIndex;
+		List<string> overloadParameterTypes;
 		IDisposable disposable;
-		string text3;
-		int num5;
-		string text4;
-		bool flag;
+		string candidateTypeName;
+		string simpleTypeName;
+		bool isArrayOrPointer;
 		bool matched;
-		string[] array;
-		bool[] array2;
-		string[] array3;
-		List<List<string>> list2;
+		string[] simpleTypeNames;
+		bool[] arrayOrPointer;
+		string[] typeNames;
+		List<List<string>> overloads;
 		if (fullyQualifiedName == null || fullNamesMap == null)
 		{
 			return false;
@@ -721,58 +681,55 @@ internal partial class SourceFileTagger
 
 		if (parameters == null)
 		{
-			num3 = 0;
+			parameterCount = 0;
 		}
 		else
 		{
-			num3 = ( int ) parameters.Count;
+			parameterCount = parameters.Count;
 		}
 
-		num5 = num3;
-		list2 = ( List<List<string>> ) fullNamesMap [ fullyQualifiedName ];
-		if (list2 != null)
+		overloads = ( List<List<string>> ) fullNamesMap [ fullyQualifiedName ];
+		if (overloads != null)
 		{
-			array3 = new string [ num3 ];
-			array2 = new bool [ num3 ];
-			array = new string [ num3 ];
-			num2 = 0;
+			typeNames = new string [ parameterCount ];
+			arrayOrPointer = new bool [ parameterCount ];
+			simpleTypeNames = new string [ parameterCount ];
+			parameterIndex = 0;
 			enumerator = parameters.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
 				{
 					typeRef = ((CodeParameter) enumerator.Current).Type;
-					flag = false;
-					text2 = getTypeName(typeRef, ref flag);
-					if (typeRef == ( CodeTypeRef ) null)
+					isArrayOrPointer = false;
+					typeName = getTypeName(typeRef, ref isArrayOrPointer);
+					if (typeRef == null)
 					{
-						text = "";
+						parameterTypeName = "";
 					}
 					else
 					{
-						text = text2;
+						parameterTypeName = typeName;
 					}
 
-					array3 [ num2 ] = text;
-					array2 [ num2 ] = flag;
-					if (flag)
+					typeNames [ parameterIndex ] = parameterTypeName;
+					arrayOrPointer [ parameterIndex ] = isArrayOrPointer;
+					if (isArrayOrPointer)
 					{
-						num4 = text2.LastIndexOf('.');
-						if (num4 == -1)
+						dotIndex = typeName.LastIndexOf('.');
+						if (dotIndex == -1)
 						{
-							text4 = text2;
+							simpleTypeName = typeName;
 						}
 						else
 						{
-							text4 = text2.Substring(num4 + 1);
+							simpleTypeName = typeName.Substring(dotIndex + 1);
 						}
 
-						array [ num2 ] = text4;
+						simpleTypeNames [ parameterIndex ] = simpleTypeName;
 					}
 
-					string typeName;
-					typeName = getTypeName(typeRef, ref flag);
-					num2 = num2 + 1;
+					parameterIndex = parameterIndex + 1;
 				}
 			}
 			finally
@@ -784,46 +741,46 @@ internal partial class SourceFileTagger
 				}
 			}
 
-			IEnumerator<List<string>> enumerator2 = list2.GetEnumerator();
+			IEnumerator<List<string>> enumerator2 = overloads.GetEnumerator();
 			while (enumerator2.MoveNext())
 			{
-				list = enumerator2.Current;
-				if (num5 != list.Count)
+				overloadParameterTypes = enumerator2.Current;
+				if (parameterCount != overloadParameterTypes.Count)
 				{
 					continue;
 				}
 
-				num = 0;
+				typeIndex = 0;
 				matched = true;
-				IEnumerator<string> enumerator3 = list.GetEnumerator();
+				IEnumerator<string> enumerator3 = overloadParameterTypes.GetEnumerator();
 				while (enumerator3.MoveNext())
 				{
-					text3 = enumerator3.Current;
-					if (array2 [ num ])
+					candidateTypeName = enumerator3.Current;
+					if (arrayOrPointer [ typeIndex ])
 					{
-						num4 = text3.LastIndexOf('.');
-						if (num4 == -1)
+						dotIndex = candidateTypeName.LastIndexOf('.');
+						if (dotIndex == -1)
 						{
-							text2 = text3;
+							typeName = candidateTypeName;
 						}
 						else
 						{
-							text2 = text3.Substring(num4 + 1);
+							typeName = candidateTypeName.Substring(dotIndex + 1);
 						}
 
-						if (!array [ num ].Equals(text2))
+						if (!simpleTypeNames [ typeIndex ].Equals(typeName))
 						{
 							matched = false;
 							break;
 						}
 					}
-					else if (!array3 [ num ].Equals(text3))
+					else if (!typeNames [ typeIndex ].Equals(candidateTypeName))
 					{
 						matched = false;
 						break;
 					}
 
-					num = num + 1;
+					typeIndex = typeIndex + 1;
 				}
 
 				if (matched)
@@ -838,18 +795,17 @@ internal partial class SourceFileTagger
 
 	protected string getTypeName(CodeTypeRef typeRef, ref bool isArrayOrPointer)
 	{
-		if (typeRef == ( CodeTypeRef ) null)
+		if (typeRef == null)
 		{
-			return ( string ) null;
+			return null;
 		}
 
-		string text;
-		text = "";
+		string suffix;
+		suffix = "";
 		vsCMTypeRef typeKind;
 		typeKind = typeRef.TypeKind;
-		string text3;
+		string commas;
 		int rank;
-		string text2;
 		if (typeKind == vsCMTypeRef.vsCMTypeRefArray)
 		{
 			do
@@ -858,15 +814,14 @@ internal partial class SourceFileTagger
 				rank = typeRef.Rank;
 				if (rank < 2)
 				{
-					text3 = "";
+					commas = "";
 				}
 				else
 				{
-					text3 = new string(',', rank - 1);
+					commas = new string(',', rank - 1);
 				}
 
-				text2 = "[" + text3 + "]";
-				text = text + text2;
+				suffix = suffix + "[" + commas + "]";
 				typeRef = typeRef.ElementType;
 				typeKind = typeRef.TypeKind;
 			} while (typeKind == vsCMTypeRef.vsCMTypeRefArray)
@@ -878,12 +833,12 @@ internal partial class SourceFileTagger
 			do
 			{
 				isArrayOrPointer = true;
-				text = "*" + text;
+				suffix = "*" + suffix;
 				typeRef = typeRef.ElementType;
 			} while (typeRef.TypeKind == vsCMTypeRef.vsCMTypeRefPointer)
 				;
 		}
 
-		return typeRef.AsFullName + text;
+		return typeRef.AsFullName + suffix;
 	}
 }
