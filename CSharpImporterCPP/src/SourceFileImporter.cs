@@ -9,11 +9,11 @@ using CSharpImporterCPP;
 
 /// <summary>
 /// Imports a C# source file of a project, read through the Visual Studio code model, as a TIM compilation unit:
-/// the source-file twin of assemblyimporter.AssemblyImporter. The instance works accross AppDomains.</summary>
+/// the source-file twin of assemblyimporter.AssemblyImporter. The instance works across AppDomains.</summary>
 [Serializable]
 public partial class SourceFileImporter : MarshalByRefObject
 {
-    public static string separator = Serializer.seperator;
+    public static string separator = Serializer.separator;
 
     private bool populateMethodBody;
 
@@ -34,7 +34,7 @@ public partial class SourceFileImporter : MarshalByRefObject
     // maps the System types of the primitive kinds, as an assembly names them
     private assemblyimporter.AssemblyImporter assemblyImporter;
 
-    // the C# keywords of the primitive types, by their System type
+    // the System type of each C# primitive-type keyword
     private static readonly Dictionary<string, string> primitiveKeywords = new Dictionary<string, string> {
         { "bool", "System.Boolean" }, { "byte", "System.Byte" }, { "sbyte", "System.SByte" }, { "char", "System.Char" },
         { "short", "System.Int16" }, { "ushort", "System.UInt16" }, { "int", "System.Int32" }, { "uint", "System.UInt32" },
@@ -44,8 +44,7 @@ public partial class SourceFileImporter : MarshalByRefObject
     public SourceFileImporter(string vsProgId)
     {
         GlobalObject.vsProgID = vsProgId;
-        System.DateTime currentYear = System.DateTime.MinValue;
-        this.jan_1_1970_00_00 = currentYear.AddYears(1969);
+        this.jan_1_1970_00_00 = System.DateTime.MinValue.AddYears(1969);
         this.serializer = new Serializer();
         this.modifiersPopulator = new ModifiersPopulatorImpl();
         this.sourceParserHelper = new SourceParserHelper();

@@ -385,10 +385,10 @@ class ModifiersPopulatorImpl : ModifiersPopulator
         extractedText = null;
         Module1.extractComments(completeDeclaration, ref extractedText);
         // stop analisis at the parameter list
-        int indexOfOpenParenteheses = extractedText.IndexOf('(');
-        if (indexOfOpenParenteheses != -1)
+        int indexOfOpenParenthesis = extractedText.IndexOf('(');
+        if (indexOfOpenParenthesis != -1)
         {
-            extractedText = extractedText.Substring(0, indexOfOpenParenteheses);
+            extractedText = extractedText.Substring(0, indexOfOpenParenthesis);
         }
         string functionName = codeFunction.Name;
         int indexOfFunctionName = extractedText.IndexOf(functionName);
@@ -441,24 +441,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
         if (indexOfColon < 0)
         {
-            if (completeDeclaration == null)
-            {
-                extractedText = null;
-            }
-            else
-            {
-                int indexOfOpenBrace2 = completeDeclaration.IndexOf('{');
-                string ret;
-                if (indexOfOpenBrace2 == -1)
-                {
-                    ret = completeDeclaration;
-                }
-                else
-                {
-                    ret = completeDeclaration.Substring(0, indexOfOpenBrace2);
-                }
-                extractedText = ret;
-            }
+            extractedText = Module1.truncateAtChar(completeDeclaration, '{');
         }
         else
         {
@@ -522,24 +505,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
         if (indexOfColon < 0)
         {
-            if (completeDeclaration == null)
-            {
-                extractedText = null;
-            }
-            else
-            {
-                int indexOfOpenBrace2 = completeDeclaration.IndexOf('{');
-                string ret;
-                if (indexOfOpenBrace2 == -1)
-                {
-                    ret = completeDeclaration;
-                }
-                else
-                {
-                    ret = completeDeclaration.Substring(0, indexOfOpenBrace2);
-                }
-                extractedText = ret;
-            }
+            extractedText = Module1.truncateAtChar(completeDeclaration, '{');
         }
         else
         {
@@ -594,24 +560,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
         if (indexOfColon < 0)
         {
-            if (completeDeclaration == null)
-            {
-                extractedText = null;
-            }
-            else
-            {
-                int indexOfOpenBrace2 = completeDeclaration.IndexOf('{');
-                string ret;
-                if (indexOfOpenBrace2 == -1)
-                {
-                    ret = completeDeclaration;
-                }
-                else
-                {
-                    ret = completeDeclaration.Substring(0, indexOfOpenBrace2);
-                }
-                extractedText = ret;
-            }
+            extractedText = Module1.truncateAtChar(completeDeclaration, '{');
         }
         else
         {
@@ -713,13 +662,13 @@ class ModifiersPopulatorImpl : ModifiersPopulator
         extractedText = null;
         Module1.extractComments(completeDeclaration, ref extractedText);
         // stop analisis at the parameter list
-        int indexOfOpenParenteheses = extractedText.IndexOf('(');
-        if (indexOfOpenParenteheses == -1)
+        int indexOfOpenParenthesis = extractedText.IndexOf('(');
+        if (indexOfOpenParenthesis == -1)
         {
             // in C++, delegates are defined without parenthesis ('(')
             return 0;
         }
-        extractedText = extractedText.Substring(0, indexOfOpenParenteheses);
+        extractedText = extractedText.Substring(0, indexOfOpenParenthesis);
         delegateName = codeDelegate.Name;
         indexOfDelegateName = extractedText.IndexOf(delegateName);
         if (indexOfDelegateName != -1)
@@ -887,10 +836,10 @@ class ModifiersPopulatorImpl : ModifiersPopulator
         extractedText = null;
         Module1.extractComments(completeDeclaration, ref extractedText);
         // stop analisis at the first '[' for indexed properties
-        int indexOfOpenParentheses = extractedText.IndexOf('[');
-        if (indexOfOpenParentheses != -1)
+        int indexOfOpenBracket = extractedText.IndexOf('[');
+        if (indexOfOpenBracket != -1)
         {
-            extractedText = extractedText.Substring(0, indexOfOpenParentheses);
+            extractedText = extractedText.Substring(0, indexOfOpenBracket);
         }
         propertyName = codeProperty.Name;
         indexOfPropertyName = extractedText.IndexOf(propertyName);

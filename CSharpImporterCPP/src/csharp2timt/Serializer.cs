@@ -1720,12 +1720,8 @@ class Serializer {
                 if (tag != null) {
                         result = result + " xmi:id=\"" + tag + "\"";
                 }
-                string modif;
-                if (modifiable) modif = "true"; else modif = "false";
-                result = result + " modifiable=\"" + modif + "\"";
-		string genrto;
-                if (generated) genrto = "true"; else genrto = "false";
-                result = result + " generated=\"" + genrto + "\"";
+                result = result + " modifiable=\"" + serializeBool(modifiable) + "\"";
+                result = result + " generated=\"" + serializeBool(generated) + "\"";
 
                 if (startLine != -1) {
                         result = result + " startLine=\"" + startLine + "\"";
@@ -2095,5 +2091,5 @@ class Serializer {
                 return null;
         }
 
-        public static string seperator = ";";
+        public static string separator = ";";
 }
