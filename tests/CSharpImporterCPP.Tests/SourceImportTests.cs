@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using Xunit;
 using static JavaHost.Program;
 
-// importSourceFile (job 1) through the JNI function, against the stand-in serving data/Solution: ProjA/Import/Shapes.cs
+// importSourceFile through the JNI function, against the stand-in serving data/Solution: ProjA/Import/Shapes.cs
 // holds a declaration of each kind (a partial class among them), ProjA/A.cs no partial type; ProjB/D.cs is not in ProjA.
 public class SourceImportTests
 {

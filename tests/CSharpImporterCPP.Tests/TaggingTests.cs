@@ -3,7 +3,7 @@ using EnvDTE;
 using Xunit;
 using static JavaHost.Program;
 
-// tagSourceFile (job 2) and getOpenedAndDirtyFiles (job 9) through the JNI functions, against the stand-in serving
+// tagSourceFile and getOpenedAndDirtyFiles through the JNI functions, against the stand-in serving
 // data/Solution; the comments are read back through the code model. ProjA/Tagged.cs holds an element of each kind.
 public class TaggingTests
 {
