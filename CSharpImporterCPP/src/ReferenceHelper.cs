@@ -48,10 +48,10 @@ class ReferenceHelper
                         List<String> recReferences = getReferences(AssemblyName.GetAssemblyName(reference.Path));
                         foreach (string file in recReferences){
                             if (!files.Contains(file)){
-                                file.Trim();
-                                if (!file.Equals(""))
+                                string path = file.Trim();
+                                if (!path.Equals(""))
                                 {
-                                    files.Add(file);
+                                    files.Add(path);
                                 }
                             }
                         }

@@ -53,6 +53,15 @@ public class AssemblyImportTests
         }
     }
 
+    [Fact]
+    public void AnImportToAFileThatFailsThrows()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        assemblyimporter.AssemblyImporter importer = new assemblyimporter.AssemblyImporter();
+        Assert.ThrowsAny<IOException>(() => importer.importAssembly(Path.Combine(dir, "None.dll"), Path.Combine(Path.GetTempPath(), "None.xmi"), true));
+        Assert.ThrowsAny<IOException>(() => importer.importAssembly(LibraryPath, Path.Combine(dir, "Library.xmi"), true));
+    }
+
     // an assembly compiled here, into a folder whose name holds '&', imported twice by one importer: to a file, then
     // as a string
     [Fact]
@@ -68,9 +77,11 @@ public class AssemblyImportTests
                 new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary)).Emit(dll).Success);
             assemblyimporter.AssemblyImporter importer = new assemblyimporter.AssemblyImporter();
             importer.importAssembly(dll, Path.Combine(dir, "Nested.xmi"), true);
+            string lastTimestamp = new DateTimeOffset(File.GetLastWriteTimeUtc(dll)).ToUnixTimeMilliseconds().ToString();
             foreach (XmlDocument doc in new[] { Load(File.ReadAllText(Path.Combine(dir, "Nested.xmi"))), Load(importer.importAssembly(dll, true)) })
             {
                 Assert.Equal(dll, doc.DocumentElement.GetAttribute("filePath"));
+                Assert.Equal(lastTimestamp, doc.DocumentElement.GetAttribute("lastTimestamp"));
                 Assert.Equal(1, doc.SelectNodes("//*[@fullyQualifiedName='Global']").Count);
                 Assert.Equal(1, doc.SelectNodes("//*[@fullyQualifiedName='N.User']").Count);
                 XmlNode field = doc.SelectSingleNode("//*[@name='Field']");

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 using static JavaHost.Program;
 
@@ -47,6 +49,8 @@ public class IdeJobsTests
         {
             Assert.Equal(ide.VsPath("ProjA/Sub/B.cs") + ";", Call("closeOpenedFilesInVS", "ProjA", ide.VsPath("ProjA/Sub/B.cs") + ";" + ide.VsPath("ProjB/D.cs")));
             Assert.Equal(new[] { ide.VsPath("ProjA/A.cs") }, ide.Dte.Documents.Cast<EnvDTE.Document>().Select(d => d.FullName).ToArray());
+            // the project is not needed to close a file
+            Assert.Equal(ide.VsPath("ProjA/A.cs") + ";", Call("closeOpenedFilesInVS", "NoSuchProject", ide.VsPath("ProjA/A.cs")));
         }
     }
 
@@ -72,6 +76,28 @@ public class IdeJobsTests
                 Call("getReferences", "ProjB", "0"));
             Assert.Null(Call("getReferences", "NoSuchProject", "0"));
         }
+    }
+
+    // each call makes a worker domain; the library's assembly resolver stays subscribed once, also after a load it
+    // could not resolve
+    [Fact]
+    public void GetReferencesLeavesOneResolveHandlerThatOutlivesAFailedLoad()
+    {
+        using (TestIde ide = new TestIde())
+        {
+            Call("getReferences", "ProjB", "0");
+            Call("getReferences", "ProjB", "0");
+            Assert.Equal(1, ResolveHandlers());
+            Assert.Throws<FileNotFoundException>(() => Assembly.Load("NoSuchAssembly"));
+            Assert.Equal(1, ResolveHandlers());
+        }
+    }
+
+    // Mono keeps the AppDomain.AssemblyResolve handlers in a field of that name
+    private static int ResolveHandlers()
+    {
+        Delegate handlers = (Delegate)typeof(AppDomain).GetField("AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+        return handlers == null ? 0 : handlers.GetInvocationList().Count(d => d.Method.Name == "ASMResolveEventHandler");
     }
 
     [Fact]

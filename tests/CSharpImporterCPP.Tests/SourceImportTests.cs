@@ -125,4 +125,19 @@ public class SourceImportTests
             Assert.Equal("0", answer);
         }
     }
+
+    // ProjA/A.cs: a return type and a property body that hold a keyword, a property named This, a comment that
+    // begins with "//" once its delimiter is gone, and a commented enum literal
+    [Fact]
+    public void KeywordsCountAsWholeWordsAndEachCommentReachesTheDocumentation()
+    {
+        using (TestIde ide = new TestIde())
+        {
+            string answer;
+            XDocument doc = Import(ide, "ProjA/A.cs", "111", out answer);
+            Assert.Equal("512 512", Of(Named(doc.Root, "Next"), "modifiers") + " " + Of(Named(doc.Root, "This"), "modifiers"));
+            Assert.Contains("the first class", Named(doc.Root, "A").Element("documentation").Value);
+            Assert.Contains("the lowest", Named(doc.Root, "Low").Element("documentation")?.Value);
+        }
+    }
 }

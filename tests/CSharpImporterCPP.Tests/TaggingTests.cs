@@ -75,4 +75,15 @@ public class TaggingTests
             Assert.Equal("0", Call("tagSourceFile", "ProjA", ide.VsPath("ProjB/D.cs"), "X9", "ProjB.D"));
         }
     }
+
+    // Step and Run are both named plainly: Run's signature is Run's alone
+    [Fact]
+    public void ASignatureTagsOnlyTheElementsOfItsOwnName()
+    {
+        using (TestIde ide = new TestIde())
+        {
+            Call("tagSourceFile", "ProjA", ide.VsPath(File), "X7", "ProjA.Tags.Host.Step;ProjA.Tags.Host.Run;ProjA.Tags.Host.Run(System.Int32)");
+            Assert.EndsWith(";Run=X7;Run=;Name=;this=;Done=;Inner=;Mode=;Step=", Comments(ide));
+        }
+    }
 }

@@ -160,7 +160,7 @@ internal partial class Module1
             return null;
         }
 
-        if (s[0] == '[')
+        if (s.Length > 0 && s[0] == '[')
         {
             do
             {
@@ -168,7 +168,7 @@ internal partial class Module1
                 if (p1 == -1) break;
                 s = s.Substring(p1 + 1).Trim();
             }
-            while (s[0] == '[');
+            while (s.Length > 0 && s[0] == '[');
         }
 
         return s;
@@ -491,7 +491,7 @@ internal partial class Module1
         {
             j = input.IndexOf('/', i);
 
-            if (j == -1)
+            if (j == -1 || j == len - 1)
             {
                 nonCommentText += " " + input.Substring(i);
                 break;
@@ -502,8 +502,7 @@ internal partial class Module1
                 k = input.IndexOf('\n', j + 2);
                 if (k == -1)
                 {
-                    nonCommentText += " " + input.Substring(i);
-                    break;
+                    k = len;    // the comment runs to the end of the text
                 }
                 string comment = input.Substring(j + 2, k - j - 2);
                 lstComments.Add(comment);
@@ -714,12 +713,15 @@ internal partial class Module1
             AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(Module1.ASMResolveEventHandler);
 
             assembly = Assembly.Load(args.Name);
-            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(Module1.ASMResolveEventHandler);
         }
         catch (Exception e)
         {
             assembly = null;
             System.Console.WriteLine(e.Message);
+        }
+        finally
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(Module1.ASMResolveEventHandler);
         }
 
         return assembly;
@@ -727,6 +729,8 @@ internal partial class Module1
 
     internal static AppDomain createWorkerAppDomain()
     {
+        // subscribed once, however many worker domains are made
+        AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(Module1.ASMResolveEventHandler);
         AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(Module1.ASMResolveEventHandler);
 
         String applicationName = "com.ibm.xtools.dotnet.common.importer.domain";
@@ -746,18 +750,17 @@ internal partial class Module1
         CoInitialize(null);
         MessageFilter.Register();
         AppDomain workerAppDomain = null;
+        ushort* sourceFileName;
+        ushort* projectName;
+        ushort* outputFileName;
+
+
+        sourceFileName = getStringChars(env, sourceFileNameJ, 0);
+        projectName = getStringChars(env, projectNameJ, 0);
+        outputFileName = getStringChars(env, outputFileNameJ, 0);
 
         try
         {
-            ushort* sourceFileName;
-            ushort* projectName;
-            ushort* outputFileName;
-
-
-            sourceFileName = getStringChars(env, sourceFileNameJ, 0);
-            projectName = getStringChars(env, projectNameJ, 0);
-            outputFileName = getStringChars(env, outputFileNameJ, 0);
-
             bool populateMethodBody = (populateMethodBodyJ != 0);
             bool populateAllCompositeTypeMembers = (populateAllCompositeTypeMembersJ != 0);
             bool retainNamespaceStructure = (retainNamespaceStructureJ != 0);
@@ -777,9 +780,6 @@ internal partial class Module1
                     partFile = importer.importSourceFile(project, sourceFile, outputFile, populateMethodBody, populateAllCompositeTypeMembers, retainNamespaceStructure);
                 }
             }
-            releaseStringChars(env, projectNameJ, projectName);
-            releaseStringChars(env, sourceFileNameJ, sourceFileName);
-            releaseStringChars(env, outputFileNameJ, outputFileName);
             return (byte)(partFile ? 1 : 0);
         }
         catch (Exception)
@@ -788,6 +788,9 @@ internal partial class Module1
         }
         finally
         {
+            releaseStringChars(env, projectNameJ, projectName);
+            releaseStringChars(env, sourceFileNameJ, sourceFileName);
+            releaseStringChars(env, outputFileNameJ, outputFileName);
             if (workerAppDomain != null)
             {
                 AppDomain.Unload(workerAppDomain);
@@ -819,7 +822,8 @@ internal partial class Module1
             projectName = getStringChars(env, projectNameJ,0);
             sourceFileName = getStringChars(env, sourceFileNameJ, 0);
             tag = getStringChars(env, tagJ,0);
-            string fullNames = new String((char*)getStringChars(env, fullNamesJ,0));
+            ushort* fullNamesChars = getStringChars(env, fullNamesJ,0);
+            string fullNames = new String((char*)fullNamesChars);
             string[] comp = fullNames.Split(new char[] { ';' });
             List<String> lstNames = new List<String>();
             foreach(string s in comp)
@@ -838,6 +842,7 @@ internal partial class Module1
             releaseStringChars(env, projectNameJ, projectName);
             releaseStringChars(env, sourceFileNameJ, sourceFileName);
             releaseStringChars(env, tagJ, tag);
+            releaseStringChars(env, fullNamesJ, fullNamesChars);
 
             fileTagger = null;
         }
@@ -1052,8 +1057,11 @@ internal partial class Module1
 
 
             Project project = Module1.getProject(p);
-            string fn = (string)project.Properties.Item("FullPath").Value;
-            fn += (string)project.Properties.Item("FileName").Value;
+            if (project != null)
+            {
+                string fn = (string)project.Properties.Item("FullPath").Value;
+                fn += (string)project.Properties.Item("FileName").Value;
+            }
             char[] separator = new char[1];
             separator[0] = ';';
             string[] filesA = changedFilesString.Split(separator);

@@ -203,7 +203,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
         }
 
         int ret;
-        if (codeProperty.Name.Equals("this", StringComparison.OrdinalIgnoreCase))
+        if (codeProperty.Name.Equals("this"))
         {
             ret = extractIndexerModifiers(codeProperty, interfaceMember);
         }
@@ -398,27 +398,27 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 			extractedText = extractedText.Remove(indexOfFunctionName, functionName.Length);
         }
         modifiers = 0;
-	    if (extractedText.IndexOf(newKeyword) != -1)
+	    if (containsKeyword(extractedText, newKeyword))
         {
             modifiers = (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(virtualKeyword) != -1)
+        if (containsKeyword(extractedText, virtualKeyword))
         {
             modifiers |= (int)Modifiers.VIRTUAL;
         }
-        if (extractedText.IndexOf(sealedKeyword) != -1)
+        if (containsKeyword(extractedText, sealedKeyword))
         {
             modifiers |= (int)Modifiers.SEALED;
         }
-        if (extractedText.IndexOf(overrideKeyword) != -1)
+        if (containsKeyword(extractedText, overrideKeyword))
         {
             modifiers |= (int)Modifiers.OVERRIDE;
         }
-        if (extractedText.IndexOf(externKeyword) != -1)
+        if (containsKeyword(extractedText, externKeyword))
         {
             modifiers |= (int)Modifiers.EXTERN;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
@@ -469,19 +469,19 @@ class ModifiersPopulatorImpl : ModifiersPopulator
             extractedText = extractedText.Remove(indexOfClassName, className.Length);
         }
         modifiers = 0;
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers = (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(sealedKeyword) != -1)
+        if (containsKeyword(extractedText, sealedKeyword))
         {
             modifiers |= (int)Modifiers.SEALED;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
-        if (extractedText.IndexOf(staticKeyword) != -1)
+        if (containsKeyword(extractedText, staticKeyword))
         {
             modifiers |= (int)Modifiers.STATIC;
         }
@@ -533,11 +533,11 @@ class ModifiersPopulatorImpl : ModifiersPopulator
             extractedText = extractedText.Remove(indexOfInterfaceName, interfaceName.Length);
         }
         modifiers = 0;
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers = (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
@@ -588,11 +588,11 @@ class ModifiersPopulatorImpl : ModifiersPopulator
             extractedText = extractedText.Remove(indexOfStructName, structName.Length);
         }
         modifiers = 0;
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers = (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
@@ -644,7 +644,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
             extractedText = extractedText.Remove(indexOfEnumName, enumName.Length);
         }
         modifiers = 0;
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers = (int)Modifiers.NEW;
         }
@@ -677,11 +677,11 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 			extractedText = extractedText.Remove(indexOfDelegateName, delegateName.Length);
         }            
         modifiers = 0;
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers = (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
@@ -781,43 +781,43 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 			extractedText = extractedText.Remove(indexOfPropertyName, propertyName.Length);
         }
         modifiers = 0;
-	    if (extractedText.IndexOf(staticKeyword) != -1)
+	    if (containsKeyword(extractedText, staticKeyword))
         {
             modifiers = (int)Modifiers.STATIC;
         }
-        if ((!interfaceMember) && (extractedText.IndexOf(abstractKeyword) != -1))
+        if ((!interfaceMember) && (containsKeyword(extractedText, abstractKeyword)))
         {
             modifiers |= (int)Modifiers.ABSTRACT;
         }
-	    if (extractedText.IndexOf(virtualKeyword) != -1)
+	    if (containsKeyword(extractedText, virtualKeyword))
         {
             modifiers |= (int)Modifiers.VIRTUAL;
         }
-        if (extractedText.IndexOf(externKeyword) != -1)
+        if (containsKeyword(extractedText, externKeyword))
         {
             modifiers |= (int)Modifiers.EXTERN;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
-        if (extractedText.IndexOf(staticKeyword) != -1)
+        if (containsKeyword(extractedText, staticKeyword))
         {
             modifiers |= (int)Modifiers.STATIC;
         }
-        if (extractedText.IndexOf(virtualKeyword) != -1)
+        if (containsKeyword(extractedText, virtualKeyword))
         {
             modifiers |= (int)Modifiers.VIRTUAL;
         }
-        if (extractedText.IndexOf(sealedKeyword) != -1)
+        if (containsKeyword(extractedText, sealedKeyword))
         {
             modifiers |= (int)Modifiers.SEALED;
         }
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers |= (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(overrideKeyword) != -1)
+        if (containsKeyword(extractedText, overrideKeyword))
         {
             modifiers |= (int)Modifiers.OVERRIDE;
         }
@@ -849,35 +849,35 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 			extractedText = extractedText.Remove(indexOfPropertyName, propertyName.Length);
         }
         modifiers = 0;
-        if (extractedText.IndexOf(staticKeyword) != -1)
+        if (containsKeyword(extractedText, staticKeyword))
         {
             modifiers = (int)Modifiers.STATIC;
         }
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers |= (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(virtualKeyword) != -1)
+        if (containsKeyword(extractedText, virtualKeyword))
         {
             modifiers |= (int)Modifiers.VIRTUAL;
         }
-        if (extractedText.IndexOf(sealedKeyword) != -1)
+        if (containsKeyword(extractedText, sealedKeyword))
         {
             modifiers |= (int)Modifiers.SEALED;
         }
-        if (extractedText.IndexOf(overrideKeyword) != -1)
+        if (containsKeyword(extractedText, overrideKeyword))
         {
             modifiers |= (int)Modifiers.OVERRIDE;
         }
-        if (extractedText.IndexOf(externKeyword) != -1)
+        if (containsKeyword(extractedText, externKeyword))
         {
             modifiers |= (int)Modifiers.EXTERN;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
-        if ((!interfaceMember) && (extractedText.IndexOf(abstractKeyword) != -1))
+        if ((!interfaceMember) && (containsKeyword(extractedText, abstractKeyword)))
         {
             modifiers |= (int)Modifiers.ABSTRACT;
         }
@@ -928,45 +928,51 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
         
         modifiers = 0;
-        if (extractedText.IndexOf(staticKeyword) != -1)
+        if (containsKeyword(extractedText, staticKeyword))
         {
             modifiers = (int)Modifiers.STATIC;
 
         }
-        if ((!interfaceMember) && (extractedText.IndexOf(abstractKeyword) != -1))
+        if ((!interfaceMember) && (containsKeyword(extractedText, abstractKeyword)))
         {
             modifiers |= (int)Modifiers.ABSTRACT;
         }
-        if (extractedText.IndexOf(newKeyword) != -1)
+        if (containsKeyword(extractedText, newKeyword))
         {
             modifiers |= (int)Modifiers.NEW;
         }
-        if (extractedText.IndexOf(virtualKeyword) != -1)
+        if (containsKeyword(extractedText, virtualKeyword))
         {
             modifiers |= (int)Modifiers.VIRTUAL;
         }
-        if (extractedText.IndexOf(sealedKeyword) != -1)
+        if (containsKeyword(extractedText, sealedKeyword))
         {
             modifiers |= (int)Modifiers.SEALED;
         }
-        if (extractedText.IndexOf(overrideKeyword) != -1)
+        if (containsKeyword(extractedText, overrideKeyword))
         {
             modifiers |= (int)Modifiers.OVERRIDE;
         }
-        if (extractedText.IndexOf(externKeyword) != -1)
+        if (containsKeyword(extractedText, externKeyword))
         {
             modifiers |= (int)Modifiers.EXTERN;
         }
-        if (extractedText.IndexOf(unsafeKeyword) != -1)
+        if (containsKeyword(extractedText, unsafeKeyword))
         {
             modifiers |= (int)Modifiers.UNSAFE;
         }
         return modifiers;
     }
 
+    // whether the keyword stands in the text as a word of its own, not as a part of a name
+    protected bool containsKeyword(string text, string keyword)
+    {
+        return Array.IndexOf(text.Split(spaces), keyword) != -1;
+    }
+
     protected void setNewModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(newKeyword) != -1)
+	    if (containsKeyword(text, newKeyword))
 	    {
 		    modifiers |= (int)Modifiers.NEW;
 	    }
@@ -974,7 +980,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setVirtualModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(virtualKeyword) != -1)
+	    if (containsKeyword(text, virtualKeyword))
 	    {
 		    modifiers |= (int)Modifiers.VIRTUAL;
 	    }
@@ -982,7 +988,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setSealedModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(sealedKeyword) != -1)
+	    if (containsKeyword(text, sealedKeyword))
 	    {
 		    modifiers |= (int)Modifiers.SEALED;
 	    }
@@ -990,7 +996,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setOverrideModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(overrideKeyword) != -1)
+	    if (containsKeyword(text, overrideKeyword))
 	    {
 		    modifiers |= (int)Modifiers.OVERRIDE;
 	    }
@@ -998,7 +1004,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setExternModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(externKeyword) != -1)
+	    if (containsKeyword(text, externKeyword))
 	    {
 		    modifiers |= (int)Modifiers.EXTERN;
 	    }
@@ -1006,7 +1012,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setUnsafeModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(unsafeKeyword) != -1)
+	    if (containsKeyword(text, unsafeKeyword))
 	    {
 		    modifiers |= (int)Modifiers.UNSAFE;
 	    }
@@ -1014,7 +1020,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setReadonlyModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(readonlyKeyword) != -1)
+	    if (containsKeyword(text, readonlyKeyword))
 	    {
 		    modifiers |= (int)Modifiers.READONLY;
 	    }
@@ -1022,7 +1028,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setVolatileModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(volatileKeyword) != -1)
+	    if (containsKeyword(text, volatileKeyword))
 	    {
 		    modifiers |= (int)Modifiers.VOLATILE;
 	    }
@@ -1030,7 +1036,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setStaticModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(staticKeyword) != -1)
+	    if (containsKeyword(text, staticKeyword))
 	    {
 		    modifiers |= (int)Modifiers.STATIC;
 	    }
@@ -1038,7 +1044,7 @@ class ModifiersPopulatorImpl : ModifiersPopulator
 
     protected void setAbstractModifier(string text, ref int modifiers)
     {
-	    if (text.IndexOf(abstractKeyword) != -1)
+	    if (containsKeyword(text, abstractKeyword))
 	    {
 		    modifiers |= (int)Modifiers.ABSTRACT;
 	    }

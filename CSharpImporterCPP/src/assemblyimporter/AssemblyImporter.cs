@@ -39,7 +39,7 @@ namespace assemblyimporter
                     assembly = System.Reflection.Assembly.LoadFrom(assemblyName);
                 }
                 catch (System.Exception) {
-                    return;
+                    throw;
                 }
                 if ((assembly != null)) {
                     try {
@@ -84,7 +84,7 @@ namespace assemblyimporter
                         this.outerTypesSF = null;
                     }
                     catch (System.Exception) {
-                        return;
+                        throw;
                     }
                 }
             }
@@ -130,8 +130,8 @@ namespace assemblyimporter
                     while ((j < assemblyTypes.Length));
                 }
                 string name = assembly.GetName().Name;
-                System.DateTime lastWrite = System.IO.File.GetLastWriteTime(assemblyName);
-                string lastModified = lastWrite.ToString();
+                System.DateTime lastWrite = System.IO.File.GetLastWriteTimeUtc(assemblyName);
+                string lastModified = Module1.getMilliSeconds(lastWrite.Subtract(this.jan_1_1970_00_00)).ToString();
                 System.Collections.Generic.List<string> types = this.serializeNamespaces(this.namespacesMap, "compilationUnitMembers", (nestingDepth + 1), null);
                 if (((this.outerTypesSF != null) 
                             && (this.outerTypesSF.Count != 0))) {

@@ -684,7 +684,7 @@ class Serializer {
                         result = result + " value=\"" + value + "\"";
                 }
                 result = result + ">\n";
-                if ((modelProperties != null) || (attributeSections != null)) {
+                if ((modelProperties != null) || (documentation != null) || (attributeSections != null)) {
                         result = result + serializeDeclarationElements(level + 1, modelProperties, documentation, attributeSections);
                 }
                 if (level > 0) {

@@ -29,7 +29,6 @@ internal partial class SourceFileTagger
 		string methodName;
 		FileCodeModel fileCodeModel;
 		List<string> noParameters;
-		List<List<string>> noOverloads;
 		string normalizedFileName = Module1.normalizePathName(sourceFileName);
 		fileCodeModel = Module1.locateSourceFile(projectName, normalizedFileName);
 		if (fileCodeModel == null)
@@ -37,7 +36,6 @@ internal partial class SourceFileTagger
 			return false;
 		}
 
-		noOverloads = new List<List<string>>();
 		noParameters = new List<string>();
 		fullNamesMap = new Hashtable();
 		IEnumerator<string> enumerator = fullNames.GetEnumerator();
@@ -51,7 +49,7 @@ internal partial class SourceFileTagger
 					parenIndex = fullyQualifiedName.IndexOf('(');
 					if (parenIndex == -1)
 					{
-						fullNamesMap.Add(fullyQualifiedName, noOverloads);
+						fullNamesMap.Add(fullyQualifiedName, new List<List<string>>());
 					}
 					else
 					{
