@@ -63,7 +63,12 @@ namespace JavaHost
                     List<string> projects = new ImporterHelper.ReferenceHelper().getProjectReference(GetVSProject(args[0]));
                     return projects == null ? null : string.Join("\n", projects);
                 case "loadInProjectRefDomain":
-                    foreach (Reference reference in GetVSProject(args[0]).References)
+                    VSProject vsProject = GetVSProject(args[0]);
+                    if (vsProject == null)
+                    {
+                        return null;
+                    }
+                    foreach (Reference reference in vsProject.References)
                     {
                         if (reference.Name == args[1])
                         {

@@ -125,6 +125,7 @@ public class IdeJobsTests
             Assert.Contains("System.Xml=", Call("getProjectRefMap", "2005", "NoSuchProject"));
             Assert.Equal("ProjA", Call("getProjectReference", "ProjB"));
             Assert.StartsWith("System.Xml, Version=", Call("loadInProjectRefDomain", "ProjB", "System.Xml"));
+            Assert.Null(Call("loadInProjectRefDomain", "NoSuchProject", "System.Xml"));
         }
     }
 }
